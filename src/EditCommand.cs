@@ -1,0 +1,16 @@
+using UnityEngine;
+
+class EditCommand : ICommand {
+
+	private Orderer player;		
+	
+	public EditCommand(Orderer  player)
+	{
+		this.player = player;
+	}
+	
+	public void Execute()
+	{
+		player.Edit();
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Ally that returns the newest item in the graveyard to hand when summoned.
+/// </summary>
+public class ItemRecallOnSummonCard : SpecificCard {
+
+	public override void Init(){
+		this.parent.castCost = 4;
+		this.parent.attack = 3;
+		this.parent.maxHealth = 4;
+	}
+	
+	public override void OnSummoned (WarriorCard obj)
+	{
+		if(parent.summonedAlready){
+			return;
+		}
+
+		if(obj != parent){
+			return;
+		}
+		int count = GameModel.GraveyardCount();
+		// Goes backwards so the newest item is found first; only one moves.
+		for(int i = count-1; i >= 0 ; i--){
+			WarriorCard card = GameModel.GetGraveyard(i);
+			if(card.isItemCard){
+				GameModel.AddHand(card);
+				GameModel.RemoveGraveyard(card);
+				break;
+			}
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+class OrderCommand : ICommand {
+
+	private Orderer player;		
+	
+	public OrderCommand(Orderer  player)
+	{
+		this.player = player;
+	}
+	
+	public void Execute()
+	{
+		player.Send();
+	}
+}
