@@ -145,7 +145,7 @@ public class BuyManager : ShopManager
                     Vector3 vec = Camera.main.WorldToScreenPoint(pos);
                     Rect _confirm = new Rect(vec.x + (Screen.width - vec.x - 160 * openness)/2 - 2 * openness, (Screen.height - 46 * openness) / 2, 160 * openness, 46 * openness);
                     GUI.skin = guiSkin;
-                    WarriorCard w = clickedLastCard.GetComponent<CardObject>().cardScript;
+                    WarriorCard w = clickedLastCard.GetComponent<CardObject>().cardScript as WarriorCard;
                     if (!GameManager.isServerProcessing && GUI.Button(_confirm, "BUY - " + GameManager.MerchantPrice(w.cardNumber) + "g", (GUIStyle)"red"))
                     {
                         if (GameManager.isServerProcessing == false)

@@ -217,7 +217,7 @@ public class CameraControl : MonoBehaviour {
         }
     }
 
-    public static Vector3 GetShowCardPos(WarriorCard obj)
+    public static Vector3 GetShowCardPos(WarriorCard obj = null)
     {
         // 480-pixel-wide screens place the shown card closer, at z 50.5 instead of 54.
         if (Screen.width == 480)

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Gameplay;
+using static Gameplay;
 
 /// <summary>
 /// Weapon that, when its owner's hero hits, moves the top card of each enemy deck into the hand of

@@ -43,6 +43,7 @@ public class GameManager : MonoBehaviour
 	
 	public static List<MPGameInfo> mpGames = new List<MPGameInfo>();
 	public static MPlayInfo CurrentMatch = new MPlayInfo();
+	public static MPlayInfo mp { get { return CurrentMatch; } set { CurrentMatch = value; } }
 	
 	public static List<string> savedDecks = new List<string>();
 	
@@ -52,6 +53,7 @@ public class GameManager : MonoBehaviour
 	
 	public static int mid = 0; // lobby game id
 	public static int QuestId = 0; // quest id
+	public static int qid { get { return QuestId; } set { QuestId = value; } }
 	public static int event_id = 0;
 
 	public static string nextSceneName = string.Empty; // screen name for LoadScene()

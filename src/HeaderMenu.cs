@@ -679,7 +679,7 @@ public class HeaderMenu : MonoBehaviour
 	/// A second call replaces the shown text and the pending callback, so the earlier callback is
 	/// never invoked.
 	/// </summary>
-	public static void ShowMessageOK(string text, CallbackFunction callback)
+	public static void ShowMessageOK(string text, CallbackFunction callback = null)
 	{
 		Instance.messageOK = text;
 		Instance.callbackFunction = callback;
@@ -690,7 +690,7 @@ public class HeaderMenu : MonoBehaviour
 	/// Shows each hint at most once across sessions. An already seen id runs the callback at once,
 	/// and an unseen one runs it when the OK box is dismissed.
 	/// </summary>
-	public static  void ShowHelp(HelpID helpID, CallbackFunction callback)
+	public static  void ShowHelp(HelpID helpID, CallbackFunction callback = null)
 	{
 		if(Instance.helpViewed.Contains(helpID))
 		{

@@ -68,7 +68,7 @@ public class MessageBox : MonoBehaviour {
 	/// Reuses an open box, replacing its text, buttons and callbacks; the previous callbacks are
 	/// dropped without being called.
 	/// </summary>
-	public static void Show(MessageType msgType, string title, string content, System.Action callBackOk, System.Action callBackYes, System.Action callBackNo) {
+	public static void Show(MessageType msgType, string title, string content, System.Action callBackOk = null, System.Action callBackYes = null, System.Action callBackNo = null) {
 
 		if(instance == null) {
 			GameObject msg = Instantiate(Resources.Load("Popup/MessageBox"), Vector3.zero, Quaternion.identity) as GameObject;

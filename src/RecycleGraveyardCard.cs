@@ -33,7 +33,7 @@ public class RecycleGraveyardCard : SpecificCard
         // This card's object is destroyed rather than sent to the graveyard it just emptied.
         if (parent.gameObject != null)
         {
-            Destroy(parent.gameObject);
+            GameObject.Destroy(parent.gameObject);
         }
     }
     /// <summary>

@@ -59,7 +59,7 @@ public class ReplayController : GameController
 
 		#region Player Turn
 		// The turn label is hidden before play starts and while dealing or waiting.
-		if(GameModel.CurGameState() != GameModel.GameStateType.none && 
+		if(GameModel.CurGameState() != GameModel.GameStateType.initializing && 
 		   GameModel.CurGameState() != GameModel.GameStateType.dealing && GameModel.CurGameState() != GameModel.GameStateType.waiting){
 			Rect rect = new Rect(0, Screen.height - 20 * guiScale, Screen.width, 20 * guiScale);
 			GUILayout.BeginArea(rect);
@@ -268,7 +268,7 @@ public class ReplayController : GameController
 					 	GameModel.GetHero() == GameModel.attacker ||
 					 	GameModel.ItemsContains(GameModel.attacker))){
 							costToPay = GameModel.attacker.AbilityCost();
-							if(GameModel.attacker.cardType == CardTypeEnum.Warrior || 
+							if(GameModel.attacker.cardType == CardTypeEnum.Hero || 
 					   				GameModel.attacker.cardType == CardTypeEnum.Weapon || 
 					   				GameModel.attacker.cardType == CardTypeEnum.Armor){
 								isShadow = true;

@@ -77,7 +77,7 @@ public class SellManager : ShopManager
                         CardObject cardObj = card.GetComponent<CardObject>();
                         card.transform.position = new Vector3(80 - j * 40 - k * 2, 1 - k * 1, -130 + i * 60 - k * 2); 
                         cardObj.SetManager(gameObject);   
-                        warriorCard.SetCard(library[current]);
+                        warriorCard.SetCard(library[current], 0);
                         warriorCard.SetObject(cardObj); 
                         cards.Add(card);
                     }

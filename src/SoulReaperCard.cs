@@ -39,7 +39,7 @@ public class SoulReaperCard : SpecificCard
             if (card.cardType == CardTypeEnum.Ally)
             {
                 GameModel.RemoveGraveyard(card);
-                Destroy(card.gameObject, 2f);
+                GameObject.Destroy(card.gameObject, 2f);
                 total += 2;
                 // Removal shifts the graveyard indices, so i is reset to -1 and the scan restarts
                 // at 0. Each ally gives 2 healing, so 3 allies heal 6.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Gameplay;
+using static Gameplay;
 
 /// <summary>
 /// Base for per-card behaviour. Each hook here is a no-op or permissive default, and a subclass
@@ -28,7 +28,7 @@ public class SpecificCard
 		}
 	}
 	
-	public void DoEffect(string sfxName, WarriorCard effectTarget, float effectTime, CallbackFunction callback, bool isRotated)
+	public void DoEffect(string sfxName, WarriorCard effectTarget, float effectTime, CallbackFunction callback, bool isRotated = false)
 	{
 		if (GameModel.game != null) {
 			GameModel.game.DoEffect(sfxName, effectTarget, effectTime, callback, isRotated);

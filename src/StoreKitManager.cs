@@ -200,7 +200,7 @@ public class StoreKitManager : MonoBehaviour
 
     }
 
-    public static void Show(System.Action calBack)
+    public static void Show(System.Action calBack = null)
     {
         instance.isShowing = !instance.isShowing;
 

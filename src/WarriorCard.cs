@@ -37,7 +37,7 @@ public class WarriorCard : CardBase
 			badCards = new List<int>();
 	}
 
-	public WarriorCard(int aCardNumber, int aSide)
+	public WarriorCard(int aCardNumber, int aSide = 0)
 	{
 		game = GameModel.game;
 		SetCard(aCardNumber,aSide);
@@ -461,7 +461,7 @@ public class WarriorCard : CardBase
 			startPos.y += 0.1f; // prevent the particle being under the table
 			// Resources.Load takes a path under a Resources folder. The effect is parented so it
 			// follows the card.
-			GameObject newObject = (GameObject)(Instantiate(Resources.Load(effectName),startPos,gameObject.transform.localRotation));
+			GameObject newObject = (GameObject)(GameObject.Instantiate(Resources.Load(effectName),startPos,gameObject.transform.localRotation));
 			newObject.transform.parent = gameObject.transform;
 			newObject.name = effectName;
 			if (cardType == CardTypeEnum.Hero)
@@ -622,7 +622,7 @@ public class WarriorCard : CardBase
 		{	// remove the "table card" 
 			GameModel.RemoveResource(this);
 			if (gameObject!=null)
-				Destroy(gameObject,1);
+				GameObject.Destroy(gameObject,1);
 		}
 		else
 		{
@@ -1104,7 +1104,7 @@ public class WarriorCard : CardBase
 			}
 			
 			// digits
-			GameObject obj1 = (GameObject)(Instantiate(Resources.Load("HealNumber"),pos1,gameObject.transform.rotation));
+			GameObject obj1 = (GameObject)(GameObject.Instantiate(Resources.Load("HealNumber"),pos1,gameObject.transform.rotation));
 			obj1.transform.parent = gameObject.transform;
 			// Only 0-99 can be shown. The ones digit is always drawn, and the tens digit is drawn
 			// only from 10 upward.
@@ -1115,7 +1115,7 @@ public class WarriorCard : CardBase
 			sTween.scaleTo(obj1,2,0,1.5f,1.5f,1.5f);
 			if (game!=null)
 				game.BlockInput(2);
-			Destroy(obj1,3); // auto-destroy this object
+			GameObject.Destroy(obj1,3); // auto-destroy this object
 			
 			if (localDamage >= 10)
 			{ // add tens
@@ -1125,7 +1125,7 @@ public class WarriorCard : CardBase
 					pos1.x += 8.0f; // position above the card script
 				
 				// digits
-				obj1 = (GameObject)(Instantiate(Resources.Load("HealNumber"),pos1,gameObject.transform.rotation));
+				obj1 = (GameObject)(GameObject.Instantiate(Resources.Load("HealNumber"),pos1,gameObject.transform.rotation));
 				obj1.transform.parent = gameObject.transform;
 				SetNumber(obj1,localDamage/10);
 				obj1.GetComponent<Renderer>().material.color = new Color(1,0,0); // damage number is red
@@ -1134,7 +1134,7 @@ public class WarriorCard : CardBase
 				sTween.scaleTo(obj1,2,0,1.5f,1.5f,1.5f);
 				if (game!=null)
 					game.BlockInput(2);
-				Destroy(obj1,3); // auto-destroy this object
+				GameObject.Destroy(obj1,3); // auto-destroy this object
 			}
 		}
 	}
@@ -1173,7 +1173,7 @@ public class WarriorCard : CardBase
 			}
 			
 			// digits
-			GameObject obj1 = (GameObject)(Instantiate(Resources.Load("HealNumber"),pos1,gameObject.transform.rotation));
+			GameObject obj1 = (GameObject)(GameObject.Instantiate(Resources.Load("HealNumber"),pos1,gameObject.transform.rotation));
 			obj1.transform.parent = gameObject.transform;
 			SetNumber(obj1,damage);
 			obj1.GetComponent<Renderer>().material.color = new Color(0,1,0); // the number is green
@@ -1182,7 +1182,7 @@ public class WarriorCard : CardBase
 			sTween.scaleTo(obj1,2,0,1.5f,1.5f,1.5f);
 			if (game!=null)
 				game.BlockInput(2);
-			Destroy(obj1,3); // auto-destroy this object
+			GameObject.Destroy(obj1,3); // auto-destroy this object
 		}
 	}
 	

@@ -1,0 +1,4 @@
+// The SimpleJSON namespace, imported by AIController and AccountManager, which use nothing from it.
+namespace SimpleJSON
+{
+}

@@ -1,0 +1,4 @@
+// The TUNGSTEN.TOON namespace, imported by EventManager, which uses nothing from it.
+namespace TUNGSTEN.TOON
+{
+}

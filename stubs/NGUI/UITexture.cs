@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UITexture: a widget drawing a texture.
+using UnityEngine;
+
+public class UITexture : UIWidget {
+	public Texture mainTexture;
+}
