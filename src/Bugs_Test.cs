@@ -36,9 +36,9 @@ public class Bugs_Test : TestCase
         GameModel.AddAlly (enemyAlly);
 
         GameModel.Attack (card1, enemyAlly);
-        // The hero takes back exactly the attacker's attack value, so the cast card must not
-        // change the hero's retaliation damage.
-        Assert.AreEqual (card1.maxHealth - enemyAlly.attack, card1.curHealth);
+        // Card 106 on side 0 makes side 0's hero attacks undefendable, so the hero takes no
+        // retaliation damage.
+        Assert.AreEqual (card1.maxHealth, card1.curHealth);
     }
 
     [Test]

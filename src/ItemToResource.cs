@@ -51,13 +51,13 @@ public class ItemToResource : SpecificCard {
 
         GameObject go = null;
 
-        // go stays null without a scene object, yet the next GetComponent call uses go anyway.
         if (parent.gameObject != null)
             go = (GameObject)GameObject.Instantiate(Resources.Load("card"), targetPos, Quaternion.identity);
 
 
         WarriorCard c = new WarriorCard();
-        c.SetObject(go.GetComponent<CardObject>());
+        if (go != null)
+            c.SetObject(go.GetComponent<CardObject>());
         c.SetCard(0, parent.ownerSide);
 
 		c.originalOwner = parent.ownerSide;

@@ -1,6 +1,6 @@
 /// <summary>
 /// Captions in the chosen language. selectedLanguage is the code sent with the card list request;
-/// Init takes a code or a language name, and anything unknown gives English.
+/// Init takes the language chosen in the list.
 /// </summary>
 public static class Language
 {
@@ -13,19 +13,13 @@ public static class Language
 		Init("en");
 	}
 
+	/// <summary>
+	/// Only English is released so far (HeaderMenu's help text), so every choice gives English.
+	/// </summary>
 	public static void Init(string language)
 	{
-		string lang = (language ?? string.Empty).Trim().ToLower();
-		if (lang == "vi" || lang == "vietnamese" || lang == "tiếng việt")
-		{
-			selectedLanguage = "vi";
-			Set("Bắt đầu", "Đăng nhập", "Đồng ý", "Chấp nhận", "Hủy", "Bỏ qua", "Kết thúc lượt", "Dùng bài", "Tấn công", "Kỹ năng", "Xong", "Chọn mục tiêu");
-		}
-		else
-		{
-			selectedLanguage = "en";
-			Set("Start", "Login", "OK", "Accept", "Cancel", "Skip", "End Turn", "Cast", "Attack", "Ability", "Done", "Target");
-		}
+		selectedLanguage = "en";
+		Set("Start", "Login", "OK", "Accept", "Cancel", "Skip", "End Turn", "Cast", "Attack", "Ability", "Done", "Target");
 	}
 
 	static void Set(params string[] s)

@@ -141,6 +141,7 @@ public class WarriorCard : CardBase
 		else 
 		{
 			InitParam(cardNo);
+			isItemCard |= (cardType == CardTypeEnum.Armor) || (cardType == CardTypeEnum.Weapon);
 		}
 
 		// SetHealth and SetAttack run last so the visible values match the parameters InitParam

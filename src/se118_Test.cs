@@ -48,9 +48,9 @@ public class se118_Test : TestCase
         Assert.AreEqual(0, GameModel.CurSide());
         GameModel.EndTurn();
         Assert.AreEqual(1, GameModel.CurSide());
-        // The effect fires when the enemy's turn starts in the action state: the enchanted ally
+        // The effect fires when the enemy's turn starts in the draw state: the enchanted ally
         // attacks another enemy ally.
-        Assert.AreEqual((int)GameModel.GameStateType.action, (int)GameModel.CurGameState());
+        Assert.AreEqual((int)GameModel.GameStateType.draw, (int)GameModel.CurGameState());
         GameModel.Update(5);
         Assert.AreEqual(0, rat.curHealth);
         // The ally's own Update moves a dead card to the graveyard, leaving one ally.

@@ -92,6 +92,8 @@ namespace UnityEngine
 		internal static void Root(GameObject g) { if (!g.asset && !roots.Contains(g)) roots.Add(g); }
 		internal static void Unroot(GameObject g) { roots.Remove(g); }
 		internal static IEnumerable<GameObject> Roots() { return roots.Where(g => !g.destroyed).ToArray(); }
+		/// <summary>Every object of the scene, the roots and their children.</summary>
+		public static IEnumerable<GameObject> Objects() { return AllObjects(); }
 		internal static IEnumerable<GameObject> AllObjects()
 		{
 			List<GameObject> all = new List<GameObject>();
@@ -163,10 +165,13 @@ namespace UnityEngine
 			catch (TargetInvocationException ex) { Fail(ex.InnerException); }
 			return true;
 		}
+		static string lastError;
 		internal static void Fail(Exception ex)
 		{
 			errors.Add(ex);
-			Debug.LogError(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace);
+			string report = ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace;
+			if (report != lastError) Debug.LogError(report);
+			lastError = report;
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -328,6 +333,7 @@ namespace UnityEngine
 				if (g.activeInHierarchy)
 					foreach (Component c in g.Live())
 					{
+						if (c.GetType().Name.EndsWith("Button") && c == g.Live().First(o => o.GetType().Name.EndsWith("Button"))) lines.Add("[" + g.name + "]");
 						PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
 						if (p != null && !(c is Behaviour b && !b._enabled) && !(c is MonoBehaviour mb && !mb.awoken))
 						{
@@ -342,13 +348,51 @@ namespace UnityEngine
 		/// or the active GameObject of that name (OnClick and the mouse messages).</summary>
 		public static bool Click(string text)
 		{
-			GameObject g = AllObjects().LastOrDefault(o => o.name == text && o.activeInHierarchy);
+			GameObject g = Find(text);
 			if (g == null && screen.Contains(text)) { clicks.Add(text); return true; }
 			if (g == null) return false;
 			foreach (string msg in new[] { "OnPress", "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton", "OnClick" })
 				g.SendMessage(msg, msg == "OnPress" ? (object)true : null, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
+		/// <summary>A tap on the named object: the pointer stands at its screen point for a press (one frame) and a release.</summary>
+		public static bool Tap(string name) { return Drag(name, name); }
+
+		/// <summary>Presses on one object, moves the pointer over to the other in a few frames, and releases there.</summary>
+		public static bool Drag(string from, string to)
+		{
+			GameObject a = Find(from), b = Find(to);
+			if (a == null || b == null) return false;
+			Vector3 p = Point(a), q = Point(b);
+			Input.mousePosition = p; Input.pointed = a;
+			Input.QueueTouch(TouchPhase.Began);
+			FingerGestures.FingerDown(0, p);
+			Mouse(a, "OnMouseDown"); a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			Frame();
+			int steps = a == b ? 0 : 5;
+			for (int i = 1; i <= steps; i++)
+			{
+				Vector3 last = Input.mousePosition;
+				Input.mousePosition = Vector3.Lerp(p, q, i / (float)steps);
+				Input.QueueTouch(TouchPhase.Moved);
+				FingerGestures.FingerMove(0, Input.mousePosition);
+				Mouse(a, "OnMouseDrag"); a.SendMessage("OnDrag", (Vector2)(Input.mousePosition - last), SendMessageOptions.DontRequireReceiver);
+				Frame();
+			}
+			Input.pointed = b;
+			Input.QueueTouch(TouchPhase.Ended);
+			FingerGestures.FingerUp(0, q);
+			Mouse(a, "OnMouseUp"); a.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			if (a == b) { Mouse(a, "OnMouseUpAsButton"); a.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); }
+			else b.SendMessage("OnDrop", a, SendMessageOptions.DontRequireReceiver);
+			Frame();
+			return true;
+		}
+		static GameObject Find(string name) { return AllObjects().LastOrDefault(o => o.name == name && o.activeInHierarchy); }
+		static Vector3 Point(GameObject g) { Camera c = Camera.main; return c == null ? Vector3.zero : c.WorldToScreenPoint(g.transform.position); }
+		// Unity sends the mouse messages only to an object with a collider.
+		static void Mouse(GameObject g, string msg) { if (g.GetComponent<Collider>() != null) g.SendMessage(msg, SendMessageOptions.DontRequireReceiver); }
+
 		/// <summary>Typed text goes into the focused text field, then the focus moves to the next one.</summary>
 		public static void Type(string text) { GUI.typed.Add(text); }
 		public static void Key(KeyCode key) { Input.QueueKey(key); }

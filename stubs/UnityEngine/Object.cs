@@ -59,7 +59,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true, keep, asset;
-		internal string tag = "Untagged";
+		public string tag = "Untagged";
 		public int layer;
 
 		public GameObject() : this("New Game Object") { }

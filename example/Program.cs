@@ -1,0 +1,48 @@
+// The start: plays the engine's part. Loads the first scene (Splash), runs frames at a fixed step and
+// reads commands from standard input, one a line (see README).
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Scenes.Install();
+		string first = args.Length > 0 ? args[0] : "Splash";
+		if (first == "AIDeckBuilder")
+		{
+			// As an editor opens that scene: the way the code goes into it, fetching the stored AI deck first.
+			Scenes.Start("Splash");
+			GameManager.GetAIDeck();
+		}
+		else Scenes.Start(first);
+		Host.Run(1);
+		string line;
+		while ((line = Console.ReadLine()) != null && !Application.quitRequested)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			string cmd = line.Split(' ')[0], arg = line.Substring(cmd.Length).Trim();
+			bool ok = true;
+			switch (cmd)
+			{
+				case "click": ok = Host.Click(arg); break;
+				case "tap": ok = Host.Tap(arg); break;
+				case "drag": string[] two = arg.Split(new[] { " to " }, StringSplitOptions.None); if (two.Length < 2) two = arg.Split(' '); ok = two.Length == 2 && Host.Drag(two[0], two[1]); break;
+				case "type": Host.Type(arg); break;
+				case "key": ok = Enum.TryParse(arg, out KeyCode key); if (ok) Host.Key(key); break;
+				case "wheel": Host.Wheel(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+				case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); continue;
+				case "look": Host.Frame(); foreach (string s in Host.Look()) Console.WriteLine("  " + s); continue;
+				case "scene": Console.WriteLine("  " + Application.loadedLevelName); continue;
+				case "quit": return 0;
+				default: Console.WriteLine("  unknown command: " + cmd); continue;
+			}
+			if (!ok) Console.WriteLine("  nothing to " + cmd + ": " + arg);
+			Host.Run(0.5f);
+		}
+		return 0;
+	}
+}

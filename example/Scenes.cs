@@ -1,0 +1,200 @@
+// The engine's part that Unity's editor data plays: the scene table (the root objects of each scene and
+// their components, named as the code finds them), the prefab table (Resources.Load paths the code
+// instantiates), and the inspector references, filled by name or with a blank placeholder.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
+	{
+		["Splash"] = () =>
+		{
+			Obj("GuiSkin", null, typeof(GuiSkin));
+			GameObject s = Obj("SplashManager", null, typeof(SplashManager));
+			Button("btStart", s, "Start");
+			Button("btLogin", s, "Login");
+			GameObject list = Obj("cmbLanguage", s, typeof(UIPopupList));
+			list.GetComponent<UIPopupList>().items = new List<string> { "English" };
+		},
+		["Choose"] = () => Obj("Choose", null, typeof(ChooseScreen)),
+		["Login"] = () => Obj("LoginScreen", null, typeof(LoginScreen)),
+		["Loading"] = () => Obj("Loading", null, typeof(Loading)),
+		["WorldMap"] = () =>
+		{
+			GameObject w = Obj("WorldMap", null, typeof(WorldMap));
+			Obj("originButton", w, typeof(GUIButtonImage), typeof(BoxCollider)).SetActive(false);
+		},
+		["DeckBuilder"] = () =>
+		{
+			GameObject d = Obj("DeckBuilder", null, typeof(DeckBuilder));
+			Obj("tableLib", d, typeof(UIPanel), typeof(UIScrollView), typeof(TableCard));
+			Obj("tableDeck", d, typeof(UIPanel), typeof(UIScrollView), typeof(TableCard));
+		},
+		["Gameplay"] = () =>
+		{
+			GameObject g = Obj("Gameplay", null, typeof(Gameplay), typeof(PlayerController), typeof(AIController));
+			Obj("environment", g, typeof(Environment));
+			Obj("Playmat", null, typeof(Playmat));
+			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay));
+			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay));
+		},
+		["Victory"] = () => Obj("EndGame", null, typeof(EndGame)),
+		["Defeat"] = () => Obj("EndGame", null, typeof(EndGame)),
+		["Draw"] = () => Obj("EndGame", null, typeof(EndGame)),
+	};
+
+	static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>
+	{
+		["card"] = () =>
+		{
+			GameObject c = Obj("card", null, typeof(CardObject), typeof(BoxCollider));
+			foreach (string part in new[] { "Card Front", "Card Back", "Card Frame", "Highlight", "health", "attack", "AbilityExhausted", "AbilityExhaustedFull" })
+				Obj(part, c, typeof(MeshRenderer), typeof(MeshFilter));
+			Obj("Description", c, typeof(TextMesh), typeof(MeshRenderer));
+			return c;
+		},
+		["GUI/Menu"] = () =>
+		{
+			GameObject m = Obj("Menu", null, typeof(MenuManager));
+			foreach (string b in new[] { "btMenu", "btWorld", "btDeck", "btMerchant", "btSetting", "btStatus", "btChallenger", "btHelp", "btAddCoin", "btAddDiamond" })
+				Button(b, m, null);
+			Obj("lblCoin", m, typeof(UILabel)).GetComponent<UILabel>().text = "0";
+			Obj("lblDiamond", m, typeof(UILabel)).GetComponent<UILabel>().text = "0";
+			return m;
+		},
+		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
+		["HeroIcons"] = () => Obj("HeroIcons", null, typeof(HeroIcons)),
+		["Popup/MessageBox"] = () => Obj("MessageBox", null, typeof(MessageBox)),
+	};
+
+	public static void Install()
+	{
+		Host.SceneBuilder = Build;
+		Host.PrefabLoader = Prefab;
+	}
+
+	/// <summary>Opens a scene as the player does at launch, or as an editor opens it.</summary>
+	public static void Start(string scene)
+	{
+		Host.Reset();
+		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+		Host.Frame();
+	}
+
+	static bool Build(string name)
+	{
+		if (!scenes.TryGetValue(name, out Action build)) return false;
+		GameObject cam = Obj("Main Camera", null, typeof(Camera));
+		cam.tag = "MainCamera";
+		// The music clips bundled with each scene, named after the tracks the code asks for.
+		Obj("Music", null, typeof(Music)).GetComponent<Music>().music = new[] { "MainTheme", "MenuTheme", "Menu2", "Battle1", "Battle2", "Battle3", "Victory", "Failure" }
+			.Select(n => new AudioClip { name = n }).ToArray();
+		build();
+		foreach (GameObject g in Host.Objects()) Fill(g);
+		return true;
+	}
+
+	static bool prefab;
+	static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
+	static UnityEngine.Object Prefab(string path)
+	{
+		if (loaded.TryGetValue(path, out GameObject p)) return p;
+		if (!prefabs.TryGetValue(path, out Func<GameObject> make)) return null;
+		prefab = true;
+		using (Host.Asset())
+		{
+			p = make();
+			Fill(p);
+		}
+		prefab = false;
+		return loaded[path] = p;
+	}
+
+	/// <summary>A GameObject with components, under a parent (or at the root).</summary>
+	public static GameObject Obj(string name, GameObject parent, params Type[] components)
+	{
+		GameObject g = new GameObject(name);
+		if (parent != null) g.transform.SetParent(parent.transform, false);
+		foreach (Type t in components) g.AddComponent(t);
+		return g;
+	}
+
+	/// <summary>An NGUI button with the project's GUIButton on it and its caption.</summary>
+	static GameObject Button(string name, GameObject parent, string caption)
+	{
+		GameObject b = Obj(name, parent, typeof(UIButton), typeof(GUIButton), typeof(BoxCollider));
+		if (caption != null) Obj("Label", b, typeof(UILabel)).GetComponent<UILabel>().text = caption;
+		return b;
+	}
+
+	/// <summary>Fills the inspector references still empty: by name from the objects beside, else a blank placeholder.</summary>
+	public static void Fill(GameObject g)
+	{
+		foreach (Component c in g.GetComponents<Component>())
+			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector))) continue;
+					object v = f.GetValue(c);
+					if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
+					{
+						if ((UnityEngine.Object)v == null) f.SetValue(c, Reference(g, f.Name, f.FieldType));
+					}
+					else if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()) && Asset(f.FieldType.GetElementType()))
+					{
+						Array a = (Array)v;
+						if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), Blanks);
+						for (int i = 0; i < a.Length; i++) if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(Blank(f.FieldType.GetElementType(), f.Name + i), i);
+						f.SetValue(c, a);
+					}
+				}
+		foreach (Transform child in g.transform) Fill(child.gameObject);
+	}
+
+	/// <summary>Arrays of art (hero icons, environment textures, ...) hold this many blank pictures.</summary>
+	const int Blanks = 32;
+
+	static bool Asset(Type t) { return !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject); }
+
+	static UnityEngine.Object Blank(Type t, string name)
+	{
+		UnityEngine.Object o = (UnityEngine.Object)Activator.CreateInstance(t == typeof(Texture) ? typeof(Texture2D) : t == typeof(UnityEngine.Object) ? typeof(Texture2D) : t, true);
+		o.name = name;
+		return o;
+	}
+
+	static UnityEngine.Object Reference(GameObject owner, string field, Type type)
+	{
+		if (Asset(type)) return Blank(type, field);
+		string name = field.TrimStart('_');
+		GameObject found = Near(owner, name);
+		if (found == null)
+		{
+			found = Obj(name, owner, type == typeof(GameObject) ? new[] { typeof(MeshRenderer), typeof(BoxCollider) } : new[] { type });
+			Fill(found);
+		}
+		if (type == typeof(GameObject)) return found;
+		if (type == typeof(Transform)) return found.transform;
+		return found.GetComponent(type) ?? found.AddComponent(type);
+	}
+
+	static GameObject Near(GameObject owner, string name)
+	{
+		Transform root = owner.transform.root;
+		Transform t = Search(root, name);
+		if (t != null) return t.gameObject;
+		return !prefab ? Host.Objects().FirstOrDefault(o => string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase)) : null;
+	}
+
+	static Transform Search(Transform t, string name)
+	{
+		if (string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase)) return t;
+		foreach (Transform c in t) { Transform r = Search(c, name); if (r != null) return r; }
+		return null;
+	}
+}
