@@ -27,13 +27,13 @@ public static class Scenes
 		["WorldMap"] = () =>
 		{
 			GameObject w = Obj("WorldMap", null, typeof(WorldMap));
-			Obj("originButton", w, typeof(GUIButtonImage), typeof(BoxCollider)).SetActive(false);
+			Obj("originButton", w, typeof(UITexture), typeof(GUIButtonImage), typeof(BoxCollider)).SetActive(false);
 		},
 		["DeckBuilder"] = () =>
 		{
-			GameObject d = Obj("DeckBuilder", null, typeof(DeckBuilder));
-			Obj("tableLib", d, typeof(UIPanel), typeof(UIScrollView), typeof(TableCard));
-			Obj("tableDeck", d, typeof(UIPanel), typeof(UIScrollView), typeof(TableCard));
+			GameObject d = Obj("DeckBuilder", GameObject.Find("UI Root"), typeof(DeckBuilder));
+			Strip(d, "lib", -150);
+			Strip(d, "deck", 150);
 		},
 		["Gameplay"] = () =>
 		{
@@ -67,9 +67,24 @@ public static class Scenes
 			Obj("lblDiamond", m, typeof(UILabel)).GetComponent<UILabel>().text = "0";
 			return m;
 		},
+		["Prefabs/DragItem"] = () => Slot("DragItem"),
 		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
 		["HeroIcons"] = () => Obj("HeroIcons", null, typeof(HeroIcons)),
+		["BasicCard"] = () => Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer)),
+		["HealNumber"] = () => Obj("HealNumber", null, typeof(MeshRenderer), typeof(MeshFilter)),
+		["Popup/Root"] = () => Obj("Root", null, typeof(RootManager)),
+		["Popup/BlockInput"] = () => Obj("BlockInput", null, typeof(BlockInput)),
 		["Popup/MessageBox"] = () => Obj("MessageBox", null, typeof(MessageBox)),
+		["Popup/MessageBuyConfirm"] = () => Obj("MessageBuyConfirm", null, typeof(MessageBuyConfirm)),
+		["Popup/MessageAttackConfirm"] = () => Obj("MessageAttackConfirm", null, typeof(MessageAttackConfirm)),
+		["Popup/HelpManager"] = () => Obj("HelpManager", null, typeof(HelpManager)),
+		["Popup/OptionSetting"] = () => Obj("OptionSetting", null, typeof(OptionSettingManager)),
+		["Popup/News"] = () => Obj("NewsManager", null, typeof(NewsManager)),
+		["Popup/EventTower"] = () => Obj("EventTower", null, typeof(EventManager)),
+		["Popup/PopupSearch"] = () => Obj("PopupSearch", null, typeof(PopupSearch)),
+		["Popup/PopupSavedDecks"] = () => Obj("PopupSavedDecks", null, typeof(PopupSavedDecks)),
+		["Popup/PopupJoinGame"] = () => Obj("PopupJoinGame", null, typeof(PopupJoinGame)),
+		["Popup/PopupCreateGame"] = () => Obj("PopupCreateGame", null, typeof(PopupCreateGame)),
 	};
 
 	public static void Install()
@@ -91,6 +106,9 @@ public static class Scenes
 		if (!scenes.TryGetValue(name, out Action build)) return false;
 		GameObject cam = Obj("Main Camera", null, typeof(Camera));
 		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 1, -10);
+		// NGUI's root: widgets are laid out in pixels, a hundredth of a world unit.
+		Obj("UI Root", null, typeof(UIRoot)).transform.localScale = Vector3.one * 0.01f;
 		// The music clips bundled with each scene, named after the tracks the code asks for.
 		Obj("Music", null, typeof(Music)).GetComponent<Music>().music = new[] { "MainTheme", "MenuTheme", "Menu2", "Battle1", "Battle2", "Battle3", "Victory", "Failure" }
 			.Select(n => new AudioClip { name = n }).ToArray();
@@ -104,7 +122,12 @@ public static class Scenes
 	static UnityEngine.Object Prefab(string path)
 	{
 		if (loaded.TryGetValue(path, out GameObject p)) return p;
-		if (!prefabs.TryGetValue(path, out Func<GameObject> make)) return null;
+		if (!prefabs.TryGetValue(path, out Func<GameObject> make))
+		{
+			// The effects (sfx/, attacks/ and the like) have no script: a blank object that shows nothing.
+			if (!path.StartsWith("sfx/") && !path.StartsWith("attacks/") && path != "HealEffect" && path != "Activated") return null;
+			make = () => Obj(path.Substring(path.IndexOf('/') + 1), null, typeof(MeshRenderer));
+		}
 		prefab = true;
 		using (Host.Asset())
 		{
@@ -124,11 +147,37 @@ public static class Scenes
 		return g;
 	}
 
-	/// <summary>An NGUI button with the project's GUIButton on it and its caption.</summary>
-	static GameObject Button(string name, GameObject parent, string caption)
+	/// <summary>A card strip of the deck builder: a scroll view holding the TableCard and its card slots.</summary>
+	static void Strip(GameObject parent, string name, int y)
 	{
-		GameObject b = Obj(name, parent, typeof(UIButton), typeof(GUIButton), typeof(BoxCollider));
-		if (caption != null) Obj("Label", b, typeof(UILabel)).GetComponent<UILabel>().text = caption;
+		const int slots = 10;
+		GameObject view = Obj("Scroll" + name, parent, typeof(UIPanel), typeof(UIScrollView));
+		view.transform.localPosition = new Vector3(0, y, 0);
+		GameObject table = Obj("table" + char.ToUpper(name[0]) + name.Substring(1), view, typeof(TableCard));
+		TableCard t = table.GetComponent<TableCard>();
+		view.GetComponent<UIPanel>().baseClipRegion = new Vector4((slots - 1) * t.itemSize / 2f, 0, slots * t.itemSize, 2 * t.itemSize);
+		for (int i = 1; i <= slots; i++)
+		{
+			GameObject slot = Slot(name + i);
+			slot.transform.SetParent(table.transform, false);
+			slot.transform.localPosition = new Vector3((i - 1) * t.itemSize, 0, 0);
+		}
+	}
+
+	static GameObject Slot(string name)
+	{
+		GameObject slot = Obj(name, null, typeof(DragItem), typeof(BoxCollider));
+		slot.layer = LayerMask.NameToLayer("Drag");
+		Obj("Card Front", slot, typeof(MeshRenderer));
+		Obj("lblNumber", slot, typeof(UILabel));
+		return slot;
+	}
+
+	/// <summary>An NGUI button with the project's GUIButton on it and its caption.</summary>
+	static GameObject Button(string name, GameObject parent, string caption, Type type = null)
+	{
+		GameObject b = Obj(name, parent, typeof(UISprite), typeof(UIButton), type ?? typeof(GUIButton), typeof(BoxCollider));
+		Obj("Label", b, typeof(UILabel)).GetComponent<UILabel>().text = caption;
 		return b;
 	}
 
@@ -173,9 +222,11 @@ public static class Scenes
 		if (Asset(type)) return Blank(type, field);
 		string name = field.TrimStart('_');
 		GameObject found = Near(owner, name);
+		if (found == null && type == typeof(Camera) && !prefab) return Camera.main;
 		if (found == null)
 		{
-			found = Obj(name, owner, type == typeof(GameObject) ? new[] { typeof(MeshRenderer), typeof(BoxCollider) } : new[] { type });
+			found = typeof(GUIButton).IsAssignableFrom(type) ? Button(name, owner, null, type)
+				: Obj(name, owner, type == typeof(GameObject) ? new[] { typeof(MeshRenderer), typeof(BoxCollider) } : new[] { type });
 			Fill(found);
 		}
 		if (type == typeof(GameObject)) return found;

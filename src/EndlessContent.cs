@@ -23,6 +23,7 @@ namespace RenriTec
 		UIScrollView mScroll;
 		Vector3 mScrollPos;
 		Vector2 mClipOffset;
+		bool mFirstTime = true;
 
 		protected virtual void Start()
 		{
@@ -76,13 +77,19 @@ namespace RenriTec
 				float distance = Position(t) - (Horizontal ? center.x : center.y);
 				float shift = distance < -extents ? extents * 2 : distance > extents ? -extents * 2 : 0;
 				if (shift == 0)
+				{
+					// The first pass fills every slot with the item it stands for.
+					if (mFirstTime)
+						UpdateItem(t, i);
 					continue;
+				}
 				int realIndex = RealIndex(Position(t) + shift);
 				if (realIndex < minIndex || realIndex > maxIndex)
 					continue;
 				t.localPosition += Horizontal ? new Vector3(shift, 0, 0) : new Vector3(0, shift, 0);
 				UpdateItem(t, i);
 			}
+			mFirstTime = false;
 		}
 
 		protected virtual void UpdateItem(Transform item, int index)

@@ -79,10 +79,15 @@ public class TableCard : EndlessContent
     public void Remove<T>(T obj, bool destroy = false) where T : UnityEngine.Component
     {
         // Cards to the right of the removed one slide left by one slot; if none lie to the right,
-        // nothing moves and maxIndex is left unchanged.
+        // nothing moves and the removed slot takes the next card, if there is one.
         List<Transform> lstRight = this.mChildren.FindAll(o => o.localPosition.x > obj.transform.localPosition.x);
 
-        if (lstRight == null || lstRight.Count == 0) return;
+        if (lstRight == null || lstRight.Count == 0)
+        {
+            UpdateItem(obj.transform, 0);
+            maxIndex--;
+            return;
+        }
 
         var center = this.GetCenter();
         lstRight.Sort((x, y) => x.localPosition.x.CompareTo(y.localPosition.x));

@@ -51,7 +51,7 @@ public class se117_Test : TestCase
         GameModel.AddAlly(mouse2);
         GameModel.EndTurn();
         GameModel.EndTurn();
-        Assert.AreEqual(1.333333f, testCard.AI_ActionScore());
+        Assert.AreEqual(1.3333334f, testCard.AI_ActionScore());
     }
 
     [Test]

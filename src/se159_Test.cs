@@ -9,6 +9,7 @@ public class se159_Test : TestCase
 	public override void SetUp()
 	{
         GameModel.model = new GameModel();
+		new WarriorCard(); // in the editor this clears the disabled-card list, which holds 159
 		testCard = new WarriorCard(CARD_NUMBER, 0);
 	}
 

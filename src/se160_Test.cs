@@ -9,6 +9,7 @@ public class se160_Test : TestCase
 	public override void SetUp()
 	{
         GameModel.model = new GameModel();
+		new WarriorCard(); // in the editor this clears the disabled-card list, which holds 160
 		testCard = new WarriorCard(CARD_NUMBER, 0);
 	}
 

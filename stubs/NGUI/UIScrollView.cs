@@ -53,7 +53,15 @@ public class UIScrollView : MonoBehaviour {
 			MoveRelative(move);
 	}
 
+	// The content follows the finger: a screen delta becomes the world distance at the view's depth.
 	internal void DragBy(Vector2 delta) {
+		Camera cam = Camera.main;
+		if (cam != null) {
+			float depth = cam.WorldToScreenPoint(transform.position).z;
+			Vector3 d = cam.ScreenToWorldPoint(new Vector3(delta.x, delta.y, depth)) - cam.ScreenToWorldPoint(new Vector3(0, 0, depth));
+			Vector3 s = transform.lossyScale;
+			delta = new Vector2(s.x == 0 ? d.x : d.x / s.x, s.y == 0 ? d.y : d.y / s.y);
+		}
 		mPending += delta;
 		Drag();
 	}

@@ -25,7 +25,7 @@ namespace SharpUnit
 
 		public static void Null(object actual) { if (actual != null) throw new TestException("expected null, actual " + Show(actual)); }
 
-		// Numbers of different types compare by value; a float or double within a relative 1e-5.
+		// Numbers of different types compare by value, at float precision when one of them is a float.
 		public static void AreEqual(object expected, object actual)
 		{
 			if (!Equals(expected, actual) && !(IsNumber(expected) && IsNumber(actual) && SameNumber(expected, actual)))
@@ -40,9 +40,7 @@ namespace SharpUnit
 		private static bool SameNumber(object a, object b)
 		{
 			double x = Convert.ToDouble(a), y = Convert.ToDouble(b);
-			if (!(a is float || a is double || b is float || b is double))
-				return x == y;
-			return Math.Abs(x - y) <= 1e-5 * Math.Max(1.0, Math.Max(Math.Abs(x), Math.Abs(y)));
+			return a is float || b is float ? (float)x == (float)y : x == y;
 		}
 
 		private static string Show(object o)

@@ -329,11 +329,13 @@ namespace UnityEngine
 		public static List<string> Look()
 		{
 			List<string> lines = new List<string>(screen);
+			Dictionary<string, int> seen = new Dictionary<string, int>();
 			foreach (GameObject g in AllObjects())
 				if (g.activeInHierarchy)
 					foreach (Component c in g.Live())
 					{
-						if (c.GetType().Name.EndsWith("Button") && c == g.Live().First(o => o.GetType().Name.EndsWith("Button"))) lines.Add("[" + g.name + "]");
+						if (c.GetType().Name.EndsWith("Button") && c == g.Live().First(o => o.GetType().Name.EndsWith("Button"))) lines.Add("[" + Numbered(g, seen) + "]");
+						else if (c is Collider && Picture(g) != null && !g.Live().Any(o => o.GetType().Name.EndsWith("Button"))) lines.Add("(" + Numbered(g, seen) + ": " + Picture(g) + ")");
 						PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
 						if (p != null && !(c is Behaviour b && !b._enabled) && !(c is MonoBehaviour mb && !mb.awoken))
 						{
@@ -342,6 +344,18 @@ namespace UnityEngine
 						}
 					}
 			return lines;
+		}
+
+		static string Numbered(GameObject g, Dictionary<string, int> seen)
+		{
+			seen[g.name] = seen.TryGetValue(g.name, out int k) ? k + 1 : 1;
+			return g.name + (seen[g.name] > 1 ? "#" + seen[g.name] : "");
+		}
+		/// <summary>The picture a tappable object shows: the texture on its first renderer that has one.</summary>
+		static string Picture(GameObject g)
+		{
+			Renderer r = g.GetComponentsInChildren<Renderer>().FirstOrDefault(x => x.enabled && x.sharedMaterial != null && x.sharedMaterial.mainTexture != null);
+			return r == null ? null : r.sharedMaterial.mainTexture.name;
 		}
 
 		/// <summary>Clicks what shows the text: a GUI button drawn with that caption (true in the next frame),
@@ -366,7 +380,7 @@ namespace UnityEngine
 			Vector3 p = Point(a), q = Point(b);
 			Input.mousePosition = p; Input.pointed = a;
 			Input.QueueTouch(TouchPhase.Began);
-			FingerGestures.FingerDown(0, p);
+			Safe(() => FingerGestures.FingerDown(0, p));
 			Mouse(a, "OnMouseDown"); a.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			Frame();
 			int steps = a == b ? 0 : 5;
@@ -375,20 +389,28 @@ namespace UnityEngine
 				Vector3 last = Input.mousePosition;
 				Input.mousePosition = Vector3.Lerp(p, q, i / (float)steps);
 				Input.QueueTouch(TouchPhase.Moved);
-				FingerGestures.FingerMove(0, Input.mousePosition);
+				Safe(() => FingerGestures.FingerMove(0, Input.mousePosition));
 				Mouse(a, "OnMouseDrag"); a.SendMessage("OnDrag", (Vector2)(Input.mousePosition - last), SendMessageOptions.DontRequireReceiver);
 				Frame();
 			}
 			Input.pointed = b;
 			Input.QueueTouch(TouchPhase.Ended);
-			FingerGestures.FingerUp(0, q);
+			Safe(() => FingerGestures.FingerUp(0, q));
 			Mouse(a, "OnMouseUp"); a.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			if (a == b) { Mouse(a, "OnMouseUpAsButton"); a.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); }
 			else b.SendMessage("OnDrop", a, SendMessageOptions.DontRequireReceiver);
 			Frame();
 			return true;
 		}
-		static GameObject Find(string name) { return AllObjects().LastOrDefault(o => o.name == name && o.activeInHierarchy); }
+		/// <summary>The active object of that name; "name#2" is the second of several (as Look lists them).</summary>
+		// An exception in a gesture handler is logged, as the engine logs one from any script.
+		static void Safe(Action raise) { try { raise(); } catch (Exception ex) { Fail(ex); } }
+		static GameObject Find(string name)
+		{
+			int hash = name.LastIndexOf('#'), k = 1;
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out k)) name = name.Substring(0, hash); else k = 1;
+			return AllObjects().Where(o => o.name == name && o.activeInHierarchy).Skip(k - 1).FirstOrDefault();
+		}
 		static Vector3 Point(GameObject g) { Camera c = Camera.main; return c == null ? Vector3.zero : c.WorldToScreenPoint(g.transform.position); }
 		// Unity sends the mouse messages only to an object with a collider.
 		static void Mouse(GameObject g, string msg) { if (g.GetComponent<Collider>() != null) g.SendMessage(msg, SendMessageOptions.DontRequireReceiver); }

@@ -46,7 +46,7 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		/// <summary>This machine's id; a second run on the same machine sets its own (as a second phone has).</summary>
-		public static string deviceUniqueIdentifier = Environment.GetEnvironmentVariable("DEVICE_ID") ?? Environment.MachineName + "-" + Environment.UserName;
+		public static string deviceUniqueIdentifier = System.Environment.GetEnvironmentVariable("DEVICE_ID") ?? System.Environment.MachineName + "-" + System.Environment.UserName;
 	}
 
 	public static class Time
@@ -77,7 +77,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool quiet = Environment.GetEnvironmentVariable("UNITY_LOG") == "0";
+		public static bool quiet = System.Environment.GetEnvironmentVariable("UNITY_LOG") == "0";
 		public static void Log(object message) { if (!quiet) Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { if (!quiet) Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
@@ -145,11 +145,12 @@ namespace UnityEngine
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file), bytes = File.ReadAllBytes(file) };
 			if (type == typeof(TextAsset)) return null;
-			if (type == typeof(Object) || type == typeof(GameObject))
+			if (type == typeof(GameObject))
 			{
 				using (Host.Asset()) return new GameObject(Path.GetFileName(path));
 			}
-			Object blank = (Object)Activator.CreateInstance(type == typeof(Texture) ? typeof(Texture2D) : type, true);
+			// What is neither a prefab nor a data file is art: a blank picture.
+			Object blank = (Object)Activator.CreateInstance(type == typeof(Texture) || type == typeof(Object) ? typeof(Texture2D) : type, true);
 			blank.name = Path.GetFileName(path);
 			return blank;
 		}
