@@ -2,7 +2,6 @@
 // reads commands from standard input, one a line (see README).
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -39,7 +38,6 @@ public static class Program
 				case "look": Host.Frame(); foreach (string s in Host.Look()) Console.WriteLine("  " + s); continue;
 				case "scene": Console.WriteLine("  " + Application.loadedLevelName); continue;
 				case "quit": return 0;
-				case "dbg": foreach (GameObject g in Host.Objects()) if (g.name.StartsWith(arg)) { Console.WriteLine("  " + g.name + " active=" + g.activeInHierarchy + " pos=" + g.transform.position + " " + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name))); var d = g.GetComponent<DragItem>(); if (d != null) Console.WriteLine("   card " + d.CardId + " n=" + d.GetNumber()); var r = g.GetComponentInChildren<Renderer>(); if (r != null) Console.WriteLine("   tex " + r.sharedMaterial?.mainTexture + " en=" + r.enabled); } continue;
 				default: Console.WriteLine("  unknown command: " + cmd); continue;
 			}
 			if (!ok) Console.WriteLine("  nothing to " + cmd + ": " + arg);

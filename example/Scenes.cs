@@ -37,9 +37,9 @@ public static class Scenes
 		},
 		["Gameplay"] = () =>
 		{
-			GameObject g = Obj("Gameplay", null, typeof(Gameplay), typeof(PlayerController), typeof(AIController));
-			Obj("environment", g, typeof(Environment));
-			Obj("Playmat", null, typeof(Playmat));
+			GameObject g = Obj("Gameplay", null, typeof(Gameplay));
+			Obj("environment", g, typeof(Environment), typeof(BoxCollider));
+			Obj("Playmat", null, typeof(Playmat), typeof(BoxCollider));
 			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay));
 			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay));
 		},
@@ -55,6 +55,10 @@ public static class Scenes
 			GameObject c = Obj("card", null, typeof(CardObject), typeof(BoxCollider));
 			foreach (string part in new[] { "Card Front", "Card Back", "Card Frame", "Highlight", "health", "attack", "AbilityExhausted", "AbilityExhaustedFull" })
 				Obj(part, c, typeof(MeshRenderer), typeof(MeshFilter));
+			// The glow of a card the player can use now: off until the game lights it.
+			Transform glow = c.transform.Find("Highlight");
+			glow.GetComponent<Renderer>().sharedMaterial.mainTexture = new Texture2D { name = "highlight" };
+			glow.gameObject.SetActive(false);
 			Obj("Description", c, typeof(TextMesh), typeof(MeshRenderer));
 			return c;
 		},
@@ -117,6 +121,7 @@ public static class Scenes
 		return true;
 	}
 
+	static readonly string[] effects = { "HealEffect", "Activated", "Distracted", "Flames", "Ice", "Poison", "Stoned", "Webs" };
 	static bool prefab;
 	static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
 	static UnityEngine.Object Prefab(string path)
@@ -125,7 +130,7 @@ public static class Scenes
 		if (!prefabs.TryGetValue(path, out Func<GameObject> make))
 		{
 			// The effects (sfx/, attacks/ and the like) have no script: a blank object that shows nothing.
-			if (!path.StartsWith("sfx/") && !path.StartsWith("attacks/") && path != "HealEffect" && path != "Activated") return null;
+			if (!path.StartsWith("sfx/") && !path.StartsWith("attacks/") && !effects.Contains(path)) return null;
 			make = () => Obj(path.Substring(path.IndexOf('/') + 1), null, typeof(MeshRenderer));
 		}
 		prefab = true;
@@ -226,7 +231,7 @@ public static class Scenes
 		if (found == null)
 		{
 			found = typeof(GUIButton).IsAssignableFrom(type) ? Button(name, owner, null, type)
-				: Obj(name, owner, type == typeof(GameObject) ? new[] { typeof(MeshRenderer), typeof(BoxCollider) } : new[] { type });
+				: Obj(name, owner, type == typeof(GameObject) ? new[] { typeof(MeshRenderer), typeof(MeshFilter), typeof(BoxCollider) } : new[] { type });
 			Fill(found);
 		}
 		if (type == typeof(GameObject)) return found;

@@ -334,10 +334,14 @@ namespace UnityEngine
 				if (g.activeInHierarchy)
 					foreach (Component c in g.Live())
 					{
-						if (c.GetType().Name.EndsWith("Button") && c == g.Live().First(o => o.GetType().Name.EndsWith("Button"))) lines.Add("[" + Numbered(g, seen) + "]");
-						else if (c is Collider && Picture(g) != null && !g.Live().Any(o => o.GetType().Name.EndsWith("Button"))) lines.Add("(" + Numbered(g, seen) + ": " + Picture(g) + ")");
+						if (c.GetType().Name.Contains("Button") && c == g.Live().First(o => o.GetType().Name.Contains("Button"))) lines.Add("[" + Numbered(g, seen) + "]");
+						else if (c is Collider && Picture(g) != null && !g.Live().Any(o => o.GetType().Name.Contains("Button")))
+						{
+							string n = Numbered(g, seen);
+							if (Facing(g.transform)) lines.Add("(" + n + ": " + Picture(g) + ")");
+						}
 						PropertyInfo p = c.GetType().GetProperty("text", typeof(string));
-						if (p != null && !(c is Behaviour b && !b._enabled) && !(c is MonoBehaviour mb && !mb.awoken))
+						if (p != null && !(c is Behaviour b && !b._enabled) && !(c is MonoBehaviour mb && !mb.awoken) && Facing(c))
 						{
 							string s = p.GetValue(c) as string;
 							if (!string.IsNullOrEmpty(s)) lines.Add(s);
@@ -346,16 +350,23 @@ namespace UnityEngine
 			return lines;
 		}
 
+		// 3D text shows on the side of its surface that faces the camera: a card lying face down hides its text.
+		static bool Facing(Component c)
+		{
+			Camera cam = Camera.main;
+			return !(c is Transform || c.GetType().Name.Contains("TextMesh")) || cam == null || Vector3.Dot(c.transform.up, cam.transform.position - c.transform.position) > 0;
+		}
 		static string Numbered(GameObject g, Dictionary<string, int> seen)
 		{
 			seen[g.name] = seen.TryGetValue(g.name, out int k) ? k + 1 : 1;
 			return g.name + (seen[g.name] > 1 ? "#" + seen[g.name] : "");
 		}
-		/// <summary>The picture a tappable object shows: the texture on its first renderer that has one.</summary>
+		/// <summary>The pictures a tappable object shows: the textures of its active renderers.</summary>
 		static string Picture(GameObject g)
 		{
-			Renderer r = g.GetComponentsInChildren<Renderer>().FirstOrDefault(x => x.enabled && x.sharedMaterial != null && x.sharedMaterial.mainTexture != null);
-			return r == null ? null : r.sharedMaterial.mainTexture.name;
+			string[] p = g.GetComponentsInChildren<Renderer>().Where(x => x.enabled && x.sharedMaterial != null && x.sharedMaterial.mainTexture != null)
+				.Select(x => x.sharedMaterial.mainTexture.name).Distinct().ToArray();
+			return p.Length == 0 ? null : string.Join(", ", p);
 		}
 
 		/// <summary>Clicks what shows the text: a GUI button drawn with that caption (true in the next frame),
