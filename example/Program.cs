@@ -4,7 +4,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-public static class Program
+static class Program
 {
 	public static int Main(string[] args)
 	{

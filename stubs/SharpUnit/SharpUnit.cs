@@ -19,7 +19,7 @@ namespace SharpUnit
 
 	public static class Assert
 	{
-		public static void True(bool condition) { if (!condition) throw new TestException("expected true, actual false"); }
+		public static void True(bool condition, string message = "expected true, actual false") { if (!condition) throw new TestException(message); }
 
 		public static void False(bool condition) { if (condition) throw new TestException("expected false, actual true"); }
 
