@@ -8,7 +8,7 @@ namespace UnityEngine
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum EventType { MouseDown, MouseUp, MouseDrag, KeyDown, KeyUp, Repaint, Layout }
 
-	public class GUIStyleState { public Texture2D background; public Color textColor; }
+	public class GUIStyleState { public Texture2D background; }
 
 	public class GUIStyle
 	{

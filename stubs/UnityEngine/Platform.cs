@@ -79,7 +79,6 @@ namespace UnityEngine
 	{
 		public static bool quiet = System.Environment.GetEnvironmentVariable("UNITY_LOG") == "0";
 		public static void Log(object message) { if (!quiet) Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { if (!quiet) Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -97,7 +96,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save()
 		{
