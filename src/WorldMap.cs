@@ -113,19 +113,23 @@ public class WorldMap : MonoBehaviour {
                         // not taken from the loaded data.
                         q.id = ++i;
                         q.pos = GetRandomLoc();
-
-                        // Each quest gets a copy of the template button under the same parent. The
-                        // copy is placed at the quest's spot and clicks on it go to EnterBattle.
-                        var btn = Instantiate(originButton, originButton.transform.parent);
-                        btn.gameObject.SetActive(true);
-                        btn.transform.localPosition = q.pos;
-                        btn.Texture = (Texture2D)Resources.Load("GUI/hero" + q.hero.ToString());
-                        btn.data = q;
-                        btn.onButtonClick = EnterBattle;
+                        AddButton(q);
                     }
                 });
             }
         }
+    }
+
+    // Each quest gets a copy of the template button under the same parent. The
+    // copy is placed at the quest's spot and clicks on it go to EnterBattle.
+    private void AddButton(QuestEntity q)
+    {
+        var btn = Instantiate(originButton, originButton.transform.parent);
+        btn.gameObject.SetActive(true);
+        btn.transform.localPosition = q.pos;
+        btn.Texture = (Texture2D)Resources.Load("GUI/hero" + q.hero.ToString());
+        btn.data = q;
+        btn.onButtonClick = EnterBattle;
     }
 
     private void EnterBattle(GameObject obj)
@@ -223,6 +227,7 @@ public class WorldMap : MonoBehaviour {
                     quest.exp = x;
 
                     quests.Add(quest);
+                    AddButton(quest);
                 }
                 message = "OK";
             } else {
