@@ -686,7 +686,6 @@ public class GameManager : MonoBehaviour
 		
 			if (www.error == null)
 			{
-				OnMessageOK();
 				string message = GameManager.aes_decrypt(www.text);
 				Debug.Log("GameManager.UpdateServerDeck: " + message);
               	www.Dispose();
