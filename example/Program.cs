@@ -9,6 +9,9 @@ static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Install();
+		// PREFS names a file keeping the player's settings (device id, remembered login) from run to run, saved on exit.
+		PlayerPrefs.file = System.Environment.GetEnvironmentVariable("PREFS");
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => PlayerPrefs.Save();
 		string first = args.Length > 0 ? args[0] : "Splash";
 		if (first == "AIDeckBuilder")
 		{

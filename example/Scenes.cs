@@ -101,6 +101,7 @@ public static class Scenes
 	public static void Start(string scene)
 	{
 		Host.Reset();
+		if (PlayerPrefs.file != null) PlayerPrefs.Load(PlayerPrefs.file);
 		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
 		Host.Frame();
 	}
