@@ -68,6 +68,17 @@ public static class Play
 		Assert.AreEqual("WorldMap", Scene());
 	}
 
+	/// <summary>Online, from the splash: the login screen, email and password typed, "Login / Register".</summary>
+	public static void Login(string email, string password)
+	{
+		Click("btLogin");
+		Wait(1);
+		Type(email);
+		Type(password);
+		Click("Login / Register");
+		Wait(3);
+	}
+
 	/// <summary>In the deck builder: taps the first library card and ADDs it, until the deck holds that many.</summary>
 	public static void AddCards(int deckSize)
 	{
