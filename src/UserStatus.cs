@@ -1,12 +1,32 @@
 using UnityEngine;
 
 /// <summary>
-/// Profile panel; Instance is set in Awake, so it stays null until a UserStatus object has been
-/// created.
+/// Profile panel, found by name or created from its prefab on demand, as the help and option popups.
 /// </summary>
 public class UserStatus : MonoBehaviour
 {
-	public static UserStatus Instance;
+	private static UserStatus instance;
+
+	public static UserStatus Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				var go = GameObject.Find("UserStatus");
+				if (go == null)
+				{
+					go = Instantiate(Resources.Load("Popup/UserStatus")) as GameObject;
+					UIRoot r = FindObjectOfType(typeof(UIRoot)) as UIRoot;
+					if (r != null)
+						go.transform.parent = r.transform;
+				}
+				go.name = "UserStatus";
+				instance = go.GetComponent<UserStatus>();
+			}
+			return instance;
+		}
+	}
 
 	[SerializeField]
 	private UITexture avatar;
@@ -28,7 +48,7 @@ public class UserStatus : MonoBehaviour
 
 	void Awake()
 	{
-		Instance = this;
+		instance = this;
 	}
 
 	void OnEnable()
