@@ -77,8 +77,8 @@ public class AudioManager : MonoBehaviour {
         Debug.Log("AudioManager Init()");
         curState = PlayState.loading;
 
-        // A missing "sound" preference counts as on.
-        SetSound(PlayerPrefs.GetInt("sound", 1) == 1);
+        // The music switch and volume of the options (SaveGameSetting).
+        SaveGameSetting.DispatchChangeSoundSetting();
     }
     
     public void AddSongToPlayList(string url)
@@ -163,7 +163,7 @@ public class AudioManager : MonoBehaviour {
                                 {
                                     source.clip = music.music[i];
                                     DontDestroyOnLoad(source.clip);
-                                    source.volume = 1f;
+                                    SaveGameSetting.DispatchChangeSoundSetting();
                                     source.Play();
                                 }
                                 curState = PlayState.playing;
@@ -199,7 +199,7 @@ public class AudioManager : MonoBehaviour {
             // the way to determine if it's loaded
             if (!source.isPlaying && source.clip != null && source.clip.loadState == AudioDataLoadState.Loaded)
             {
-                source.volume = 1f;
+                SaveGameSetting.DispatchChangeSoundSetting();
                 source.Play();
                 curState = PlayState.playing;
                 stateTime = 0;

@@ -115,6 +115,7 @@ public class OptionSettingManager : MonoBehaviour
 	private void SwitchBGM_Click(SwitchControl sender, System.EventArgs arg)
 	{
 		SaveGameSetting.EnableBGM = !sender.Value;
+		SaveGameSetting.DispatchChangeSoundSetting();
 	}
 
 	void Start()
@@ -122,8 +123,10 @@ public class OptionSettingManager : MonoBehaviour
 		UserStatus.Instance.Show();
 
 		// Stored volumes are 0 to 100; sliders are 0 to 1.
-		barBgmVolumeObject.value = SaveGameSetting.ValueBGM / 100f;
-		barSeVolumeObject.value = SaveGameSetting.ValueSE / 100f;
+		// Both are read first: setting one slider saves the other slider's value too.
+		float bgm = SaveGameSetting.ValueBGM / 100f, se = SaveGameSetting.ValueSE / 100f;
+		barBgmVolumeObject.value = bgm;
+		barSeVolumeObject.value = se;
 		// Speed is on a 0 to 3 scale, so 3 maps to 1 and 1 maps to about 0.33.
 		sliderSpeed.value = GameManager.Instance.gameSpeed / 3f;
 	}
