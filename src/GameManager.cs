@@ -1430,7 +1430,8 @@ public class GameManager : MonoBehaviour
 	
 	public static int GetPlayerShadowCrystals()
 	{
-		return PlayerPrefs.GetInt("crystals",0);
+		int crystals;
+		return int.TryParse(PlayerPrefs.GetString("crystals"), out crystals) ? crystals : 0;
 	}
 	
 	public static void MerchantBuyCard(int cardNumber, CallbackFunction callback)

@@ -318,6 +318,6 @@ public class MenuManager : MonoBehaviour {
     public void UpdateUserInfo(UserEntity data) {
         lblCoin.text = data.gold.ToString();
         lblDiamond.text = data.crystals.ToString();
-        PlayerPrefs.SetInt("crystals", data.crystals );
+        PlayerPrefs.SetString("crystals", data.crystals.ToString());
     }
 }
