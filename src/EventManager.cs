@@ -40,6 +40,16 @@ public class EventManager : MonoBehaviour {
 	}
 
 	private void CheckEvent() {
+		// The running event (status 1) comes from the server; its bosses are loaded once it is known.
+		if (GameManager.event_id == 0) {
+			HttpHandle.Event.LoadAll<List<EventEntity>> (delegate(List<EventEntity> events) {
+				EventEntity running = events.Find (e => e.status == 1);
+				if (running != null) {
+					GameManager.event_id = running.id;
+					CheckEvent ();
+				}
+			});
+		}
 		if (GameManager.event_id > 0) {
 			// The enter button stays hidden until the server returns at least one boss; a null or
 			// empty list leaves it in whatever state the scene set.
@@ -151,10 +161,11 @@ public class EventManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// lstData is set only when CheckEvent's request returns bosses, so this needs that response
-	/// before it runs.
+	/// lstData is set only when CheckEvent's request returns bosses, so this waits for that response.
 	/// </summary>
 	IEnumerator LoadBosses() {
+		while (lstData == null)
+			yield return null;
 		for (int i = 0; i < lstData.Count; i++) {
 			ItemBoss item = Instantiate (itemBoss);
 			// The unlock rule is i <= curBossAvailable, so one boss past the completed count stays
