@@ -38,7 +38,7 @@ public class MessageAttackConfirm : MonoBehaviour {
 
 	void OpenQuest() {
 		HttpHandle.User.OpenQuest(dataBoss.id, ok => {
-			GameManager.DoQuest(dataBoss.id, dataBoss.deck, dataBoss);
+			GameManager.DoQuest(dataBoss.id, dataBoss.GetDeck(), dataBoss);
 		});
 	}
 
