@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UIInput: an editable text field; its value is shown by the label under it.
+// Stand-in for NGUI's UIInput: an editable text field; its value is shown by the label under it. A click selects
+// it and the next typed text goes into it.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour {
@@ -13,6 +14,16 @@ public class UIInput : MonoBehaviour {
 			if (label != null)
 				label.text = mValue;
 		}
+	}
+
+	void OnClick() { mSelected = true; }
+
+	void Update() {
+		if (!mSelected || GUI.typed.Count == 0)
+			return;
+		value = GUI.typed[0];
+		GUI.typed.RemoveAt(0);
+		mSelected = false;
 	}
 
 	public bool isSelected {

@@ -99,7 +99,7 @@ internal partial class World
 		return Ok("ok");
 	}
 
-	/// <summary>Pays the award of a boss the player has beaten, once: gold, gems, and a random card a chest.</summary>
+	/// <summary>Pays the award of a boss the player has beaten, once: gold, gems, and the chest's cards (its content, card ids).</summary>
 	string UpdateAward(int awardId, Account u)
 	{
 		Quest b = bosses.Find(x => x.award_id == awardId) ?? throw new Refused("There is no award " + awardId + ".");
@@ -108,7 +108,7 @@ internal partial class World
 		if (!u.claimed.Add(awardId)) throw new Refused("You have claimed this award already.");
 		u.gold += (int)award["gold"];
 		u.crystals += (int)award["gem"];
-		for (int i = 0; i < (int)award["chest"]; i++) u.library.Add(RandomCard());
+		u.library.AddRange(Cards((string)award["content"]));
 		return Ok(award);
 	}
 

@@ -99,7 +99,7 @@ internal partial class World
 				image = "boss" + q.hero, event_id = 1, x = -450 + 130 * i, y = i % 2 == 0 ? -60 : 60 };
 			bosses.Add(b);
 			awards.Add(new Dictionary<string, object> { { "id", b.award_id }, { "gold", 2 * q.gold }, { "gem", 1 + i / 2 }, { "chest", 1 },
-				{ "type", "boss" }, { "content", "Reward for defeating the boss of " + q.title }, { "image", "chest" } });
+				{ "type", "boss" }, { "content", RandomCard().ToString() }, { "image", "chest" } });
 		}
 		foreach (Dictionary<string, object> e in events)
 			news.Add(new Dictionary<string, object> { { "id", e["id"] }, { "title", e["title"] }, { "date", e["time_start"] }, { "url", "" },

@@ -45,10 +45,14 @@ namespace UnityEngine
 		}
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		// An array of the type asked, as the engine makes it (callers cast it to that type's array).
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			return Host.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+			Object[] found = Host.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
 				.Where(c => !c.destroyed && type.IsInstanceOfType(c)).Cast<Object>().ToArray();
+			Array typed = Array.CreateInstance(type, found.Length);
+			found.CopyTo(typed, 0);
+			return (Object[])typed;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}
