@@ -28,7 +28,25 @@ public static class Scenes
 		{
 			GameObject w = Obj("WorldMap", null, typeof(WorldMap));
 			Obj("originButton", w, typeof(UITexture), typeof(GUIButtonImage), typeof(BoxCollider)).SetActive(false);
+			// The tower event over the world map (EventManager finds "EventTower"; its map burns away the world's buttons).
+			GameObject e = Obj("EventTower", null, typeof(EventManager));
+			Button("btEnter", e, "Enter the tower");
+			Button("btOpen", e, "Bosses");
+			GameObject boss = Obj("itemBoss", e, typeof(ItemBoss));
+			Obj("avatarBoss", boss, typeof(UITexture), typeof(Animator));
+			Button("btViewGame", boss, null, typeof(GUIButtonImage)).AddComponent<UITexture>();
+			Obj("lblStt", boss, typeof(UILabel)).GetComponent<UILabel>().text = "Defeated";
+			boss.SetActive(false);
 		},
+		// Screens no code opens and no scene holds: each is its own scene, named after it.
+		["News"] = () =>
+		{
+			GameObject n = Obj("NewsManager", null, typeof(NewsManager));
+			Obj("itemNews", Obj("table", Obj("scrollView", n, typeof(UIPanel), typeof(UIScrollView)), typeof(UIGrid)), typeof(UILabel), typeof(BoxCollider));
+		},
+		["Message"] = () => Obj("Message", null, typeof(Message)),
+		["EventReward"] = () => Obj("EventReward", null, typeof(EventReward)),
+		["Award"] = () => Obj("Award", null, typeof(Award)),
 		["DeckBuilder"] = () =>
 		{
 			GameObject d = Obj("DeckBuilder", GameObject.Find("UI Root"), typeof(DeckBuilder));
@@ -72,17 +90,58 @@ public static class Scenes
 			return m;
 		},
 		["Prefabs/DragItem"] = () => Slot("DragItem"),
+		// The tower reward's halo and the coins and gems flying to the header (EventReward): blank pictures.
+		["Prefabs/Halo2"] = () => Obj("Halo2", null, typeof(MeshRenderer)),
+		["Prefabs/gold"] = () => Obj("gold", null, typeof(MeshRenderer)),
+		["Prefabs/gem"] = () => Obj("gem", null, typeof(MeshRenderer)),
 		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
 		["HeroIcons"] = () => Obj("HeroIcons", null, typeof(HeroIcons)),
 		["BasicCard"] = () => Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer)),
 		["HealNumber"] = () => Obj("HealNumber", null, typeof(MeshRenderer), typeof(MeshFilter)),
-		["Popup/Root"] = () => Obj("Root", null, typeof(RootManager)),
+		["Popup/Root"] = () =>
+		{
+			GameObject r = Obj("Root", null, typeof(RootManager));
+			Button("outside", r, null);
+			return r;
+		},
 		["Popup/BlockInput"] = () => Obj("BlockInput", null, typeof(BlockInput)),
 		["Popup/MessageBox"] = () => Obj("MessageBox", null, typeof(MessageBox)),
 		["Popup/MessageBuyConfirm"] = () => Obj("MessageBuyConfirm", null, typeof(MessageBuyConfirm)),
-		["Popup/MessageAttackConfirm"] = () => Obj("MessageAttackConfirm", null, typeof(MessageAttackConfirm)),
-		["Popup/HelpManager"] = () => Obj("HelpManager", null, typeof(HelpManager)),
-		["Popup/OptionSetting"] = () => Obj("OptionSetting", null, typeof(OptionSettingManager)),
+		["Popup/MessageAttackConfirm"] = () =>
+		{
+			GameObject m = Obj("MessageAttackConfirm", null, typeof(MessageAttackConfirm), typeof(UIPanel));
+			Button("btAttack", m, "Attack", typeof(GUIButtonImage));
+			return m;
+		},
+		["Popup/HelpManager"] = () =>
+		{
+			GameObject h = Obj("HelpManager", null, typeof(HelpManager));
+			Tabs(h, "Welcome", "CardInfo", "GameRule");
+			Obj("lblWelcome", h.transform.Find("panelWelcome").gameObject, typeof(UILabel));
+			Obj("lblCardInfo", h.transform.Find("panelCardInfo").gameObject, typeof(UILabel), typeof(BoxCollider));
+			Obj("lblGameRule", h.transform.Find("panelGameRule").gameObject, typeof(UILabel), typeof(BoxCollider));
+			return h;
+		},
+		["Popup/OptionSetting"] = () =>
+		{
+			GameObject o = Obj("OptionSetting", null, typeof(OptionSettingManager));
+			Button("btClose", o, "Close");
+			Tabs(o, "Welcome", "CardInfo", "GameRule", "SaveAcc");
+			Switch("switchBGM", o, typeof(SwitchControl), "Music off");
+			Switch("switchSE", o, typeof(SwitchControl), "Sound off");
+			foreach (string s in new[] { "sliderSpeed:Game speed", "barBgmVolumeObject:Music volume", "barSeVolumeObject:Sound volume" })
+				Obj("Label", Obj(s.Split(':')[0], o, typeof(UISlider), typeof(BoxCollider)), typeof(UILabel)).GetComponent<UILabel>().text = s.Split(':')[1];
+			o.transform.Find("sliderSpeed").GetComponent<UISlider>().numberOfSteps = 4;
+			// The welcome tab shows the player's status (OptionSettingManager.Start); the account tab, email and password.
+			Status().transform.SetParent(o.transform.Find("panelWelcome"), false);
+			GameObject acc = o.transform.Find("panelSaveAcc").gameObject;
+			acc.AddComponent<AccountManager>();
+			Obj("Label", Obj("email", acc, typeof(UIInput), typeof(BoxCollider)), typeof(UILabel));
+			Obj("password", acc, typeof(UIInput), typeof(BoxCollider));
+			Button("btSubmit", acc, "Save account");
+			return o;
+		},
+		["Popup/UserStatus"] = Status,
 		["Popup/News"] = () => Obj("NewsManager", null, typeof(NewsManager)),
 		["Popup/EventTower"] = () => Obj("EventTower", null, typeof(EventManager)),
 		["Popup/PopupSearch"] = () => Obj("PopupSearch", null, typeof(PopupSearch)),
@@ -166,6 +225,37 @@ public static class Scenes
 			GameObject slot = Slot(name + i);
 			slot.transform.SetParent(table.transform, false);
 			slot.transform.localPosition = new Vector3((i - 1) * t.itemSize, 0, 0);
+		}
+	}
+
+	/// <summary>The player's status panel, filled on its own (its close button is its own).</summary>
+	static GameObject Status()
+	{
+		GameObject s = Obj("UserStatus", null, typeof(UserStatus));
+		Fill(s);
+		return s;
+	}
+
+	/// <summary>An on/off control (SwitchControl, OptionControl) showing "[x] caption" or "[ ] caption".</summary>
+	static GameObject Switch(string name, GameObject parent, Type type, string caption, bool on = false)
+	{
+		GameObject s = Obj(name, parent, typeof(BoxCollider));
+		SwitchControl c = (SwitchControl)s.AddComponent(type);
+		c.btOn = Obj("btOn", s);
+		c.btOff = Obj("btOff", s);
+		Obj("Label", c.btOn, typeof(UILabel)).GetComponent<UILabel>().text = "[x] " + caption;
+		Obj("Label", c.btOff, typeof(UILabel)).GetComponent<UILabel>().text = "[ ] " + caption;
+		c.selectedState = on;
+		return s;
+	}
+
+	/// <summary>Tabs of a popup: an OptionControl "btX" and a panel "panelX" each; the first shown.</summary>
+	static void Tabs(GameObject parent, params string[] tabs)
+	{
+		foreach (string t in tabs)
+		{
+			Switch("bt" + t, parent, typeof(OptionControl), t, t == tabs[0]);
+			Obj("panel" + t, parent).SetActive(t == tabs[0]);
 		}
 	}
 
