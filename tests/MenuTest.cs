@@ -1,0 +1,164 @@
+// Menus and side screens (issue "Menus and side screens"): options and sound, status, account, news, mail and
+// the tower event's award, through the header menu and the example's scenes.
+using SharpUnit;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MenuTest : TestCase
+{
+	public override void TearDown() { Play.Stop(); }
+
+	/// <summary>Logs in online (the first call starts the server); a new player takes that name and hero.</summary>
+	static void Login(string email, string name = null)
+	{
+		if (Play.server == null) Play.Start("Splash", true);
+		else { Scenes.Start("Splash"); Play.Wait(1); }
+		Play.Click("btLogin");
+		Play.Wait(1);
+		Play.Type(email);
+		Play.Type("secret");
+		Play.Click("Login / Register");
+		Play.Wait(3);
+		if (name == null) return;
+		Play.Type(name);
+		Play.Click("Amber Rain");
+		Play.Wait(3);
+		Assert.AreEqual("WorldMap", Play.Scene());
+		Play.Click("OK");
+	}
+
+	static void Open(string button)
+	{
+		Play.Click("btMenu");
+		Play.Click(button);
+	}
+
+	static void Key(string slider, KeyCode key)
+	{
+		Play.Click(slider);
+		Host.Key(key);
+		Play.Wait(0.5f);
+	}
+
+	static float Music() { return GameObject.Find("AudioManager").GetComponent<AudioSource>().volume; }
+
+	[Test]
+	public void OptionsChangeTheMusicVolume()
+	{
+		Play.NewPlayerOffline("Nishaven");
+		Play.Click("OK");
+		Open("btSetting");
+		Assert.AreEqual(1f, Music());
+		Key("barBgmVolumeObject", KeyCode.LeftArrow);
+		Assert.AreEqual(0.87f, Music());
+		Play.Click("switchBGM");
+		Assert.True(Play.Shows("[x] Music off"));
+		Assert.AreEqual(0f, Music());
+	}
+
+	[Test]
+	public void OptionsKeepTheSoundVolume()
+	{
+		Play.NewPlayerOffline("Nishaven");
+		Play.Click("OK");
+		Open("btSetting");
+		Key("barBgmVolumeObject", KeyCode.LeftArrow);
+		Key("barSeVolumeObject", KeyCode.LeftArrow);
+		Play.Click("btClose");
+		Open("btSetting");
+		Assert.AreEqual(87, SaveGameSetting.ValueSE);
+	}
+
+	[Test]
+	public void StatusReopens()
+	{
+		Play.NewPlayerOffline("Nishaven");
+		Play.Click("OK");
+		Open("btStatus");
+		Assert.True(Play.Shows("Gold: 520 Crystals: 90"));
+		Play.Click("btClose");
+		Assert.False(Play.Shows("Gold: 520"));
+		Play.Click("btStatus");
+		Assert.True(Play.Shows("Gold: 520 Crystals: 90"));
+	}
+
+	[Test]
+	public void AccountEmailUpdatedOnServer()
+	{
+		Login("old@mail.test", "Ann");
+		Open("btSetting");
+		Play.Click("btSaveAcc");
+		Play.Click("email");
+		Play.Type("new@mail.test");
+		Play.Click("password");
+		Play.Type("secret2");
+		Play.Click("btSubmit");
+		Play.Wait(1);
+		Assert.True(Play.Shows("Your accout has been updated"));
+		Login("new@mail.test");
+		Assert.True(Play.Shows("Wrong password for new@mail.test."));
+	}
+
+	[Test]
+	public void NewsItemShown()
+	{
+		Play.Start("News", true);
+		Play.Wait(1);
+		Assert.True(Play.Shows("Tower of Shadows"));
+	}
+
+	[Test]
+	public void MailCostsTenGoldAndReachesTheOtherPlayer()
+	{
+		Login("bob@mail.test");
+		Login("amy@mail.test", "Amy");
+		SceneManager.LoadScene("Message");
+		Play.Wait(1);
+		Play.Click("Compose");
+		Play.Type("bob@mail.test");
+		Play.Type("Hello");
+		Play.Type("A duel tonight?");
+		Play.Click("SEND - 10  G");
+		Play.Wait(1);
+		Assert.True(Play.Shows("Your message has been sent to bob@mail.test for 10g."));
+		Assert.AreEqual(510, GameManager.Instance.player.gold);
+		Login("bob@mail.test");
+		SceneManager.LoadScene("Message");
+		Play.Wait(1);
+		Play.Click("Hello");
+		Assert.True(Play.Shows("From: Amy"));
+	}
+
+	[Test]
+	public void BossBeatenGivesItsAwardOnce()
+	{
+		Login("cy@mail.test", "Cy");
+		Play.Click("btEnter");
+		Play.Wait(2);
+		Play.Click("btViewGame");
+		Play.Wait(1);
+		int gold = GameManager.gotAward.gold, have = GameManager.Instance.player.crystals;
+		Assert.True(Play.Shows(gold.ToString()));
+		Play.Click("btAttack");
+		Play.Wait(2);
+		Assert.AreEqual("Gameplay", Play.Scene());
+		// The match is won: its result scene.
+		SceneManager.LoadScene("Victory");
+		Play.Wait(2);
+		Assert.AreEqual(have + GameManager.gotAward.gem, GameManager.Instance.player.crystals);
+		// The chest: a tap opens it and shows its card, the next ones go back to the world.
+		SceneManager.LoadScene("EventReward");
+		Play.Wait(1);
+		Play.Tap("EventReward");
+		Play.Wait(1);
+		Assert.True(Play.Tappable("woc").Count > 0);
+		Play.Tap("EventReward");
+		Play.Tap("EventReward");
+		Play.Wait(2);
+		Assert.AreEqual("WorldMap", Play.Scene());
+		SceneManager.LoadScene("Victory");
+		Play.Wait(2);
+		Assert.True(Play.Shows("You have claimed this award already."));
+		Assert.AreEqual(0, Host.errors.Count);
+	}
+}
