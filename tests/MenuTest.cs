@@ -146,6 +146,8 @@ public class MenuTest : TestCase
 		SceneManager.LoadScene("Victory");
 		Play.Wait(2);
 		Assert.AreEqual(have + GameManager.gotAward.gem, GameManager.Instance.player.crystals);
+		// The merchant's crystals (PlayerPrefs, written again by the login refresh).
+		Assert.AreEqual(have + GameManager.gotAward.gem, GameManager.GetPlayerShadowCrystals());
 		// The chest: a tap opens it and shows its card, the next ones go back to the world.
 		SceneManager.LoadScene("EventReward");
 		Play.Wait(1);
