@@ -35,6 +35,25 @@ public static class Scenes
 			Strip(d, "lib", -150);
 			Strip(d, "deck", 150);
 		},
+		["Merchant"] = () =>
+		{
+			// The table seen from above, as the shop lays its cards out.
+			Camera.main.transform.position = new Vector3(0, 250, -10);
+			Camera.main.transform.rotation = Quaternion.Euler(90, 180, 0);
+			GameObject m = Obj("Merchant", null, typeof(Merchant));
+			GameObject tabs = Obj("menuMerchant", m, typeof(SubmenuMerchant));
+			foreach (string t in new[] { "btPack", "btBuy", "btSell", "btAuction", "btFrame" })
+			{
+				OptionControl o = Button(t, tabs, t.Substring(2), typeof(OptionControl)).GetComponent<OptionControl>();
+				o.btOn = Obj("on", o.gameObject);
+				o.btOff = Obj("off", o.gameObject);
+			}
+			Obj("Bid", null, typeof(Bid));
+			// The gem store (kept across scenes): its packages are copies of the first one, each named after its product.
+			GameObject store = Obj("StoreKitManager", null, typeof(StoreKitManager));
+			Button("background", store, null);
+			Button("firstItemSale", Obj("container", store), null, typeof(ButtonSale));
+		},
 		["Gameplay"] = () =>
 		{
 			GameObject g = Obj("Gameplay", null, typeof(Gameplay));
@@ -74,12 +93,23 @@ public static class Scenes
 		["Prefabs/DragItem"] = () => Slot("DragItem"),
 		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
 		["HeroIcons"] = () => Obj("HeroIcons", null, typeof(HeroIcons)),
-		["BasicCard"] = () => Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer)),
+		["BasicCard"] = () =>
+		{
+			GameObject c = Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer));
+			Obj("Card Front", c, typeof(MeshRenderer));
+			Obj("Card Back", c, typeof(MeshRenderer));
+			return c;
+		},
 		["HealNumber"] = () => Obj("HealNumber", null, typeof(MeshRenderer), typeof(MeshFilter)),
-		["Popup/Root"] = () => Obj("Root", null, typeof(RootManager)),
+		["Popup/Root"] = () =>
+		{
+			GameObject r = Obj("Root", null, typeof(RootManager));
+			Button("outside", r, null);
+			return r;
+		},
 		["Popup/BlockInput"] = () => Obj("BlockInput", null, typeof(BlockInput)),
 		["Popup/MessageBox"] = () => Obj("MessageBox", null, typeof(MessageBox)),
-		["Popup/MessageBuyConfirm"] = () => Obj("MessageBuyConfirm", null, typeof(MessageBuyConfirm)),
+		["Popup/MessageBuyConfirm"] = () => Obj("MessageBuyConfirm", null, typeof(MessageBuyConfirm), typeof(UIPanel)),
 		["Popup/MessageAttackConfirm"] = () => Obj("MessageAttackConfirm", null, typeof(MessageAttackConfirm)),
 		["Popup/HelpManager"] = () => Obj("HelpManager", null, typeof(HelpManager)),
 		["Popup/OptionSetting"] = () => Obj("OptionSetting", null, typeof(OptionSettingManager)),

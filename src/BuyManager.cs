@@ -184,6 +184,7 @@ public class BuyManager : ShopManager
 
     public void OnBuy()
     {
+        MenuManager.Instance.UpdateUserInfo(GameManager.Instance.player);
         blockedInput = false;
         DrawCards(currentPage);
     }

@@ -132,6 +132,7 @@ public class FrameManager : ShopManager
                                 if (frameNumber == GameManager.Instance.player.frame)
                                 {
                                     MessageBox.Show(MessageBox.MessageType.OK, string.Empty, "You have this frame alreay, please choose another one", new System.Action(OnOK), null, null);
+                                    blockedInput = true;
                                 }
                                 else
                                 {
@@ -141,8 +142,6 @@ public class FrameManager : ShopManager
                                         GameManager.Instance.player.frame = frameNumber;
                                     });
                                 }
-
-                                blockedInput = true;
                             }
                             else
                             {

@@ -120,8 +120,6 @@ public class Merchant : MonoBehaviour {
 		am.AddSongToPlayList("MenuTheme");
 		am.Play();
 		
-		// Called before the delegates are wired. On a fresh object state is already BOOST, so this
-		// returns early and no PackManager is built here.
 		SwitchScene(MERCHANT_STATE.BOOST);
 		
 		GameManager.screenManagerObject = gameObject;
@@ -137,10 +135,6 @@ public class Merchant : MonoBehaviour {
 		menuMerchant.ButtonFrame.OnClick = SelectShop;
 	}
 	
-	/// <summary>
-	/// No branch handles ButtonAuction, so clicking it only shows the submenu and keeps the current
-	/// scene.
-	/// </summary>
 	void SelectShop( SwitchControl sender, System.EventArgs e )
 	{
 		menuMerchant.Show();
@@ -159,6 +153,10 @@ public class Merchant : MonoBehaviour {
 		else if( sender.gameObject.Equals( menuMerchant.ButtonFrame.gameObject ) )
 		{
 			SwitchScene( MERCHANT_STATE.FRAME );
+		}
+		else if( sender.gameObject.Equals( menuMerchant.ButtonAuction.gameObject ) )
+		{
+			SwitchScene( MERCHANT_STATE.BID );
 		}
 	}
 	
@@ -290,12 +288,12 @@ public class Merchant : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns early for the current state, so re-selecting a tab never rebuilds its manager.
+	/// Returns early for the current state once its manager is built, so re-selecting a tab never rebuilds it.
 	/// Otherwise the old manager is stopped before a new one replaces it.
 	/// </summary>
 	public void SwitchScene( MERCHANT_STATE _state )
 	{
-		if( state == _state )
+		if( state == _state && shopManager != null )
 			return;
 		state = _state;
 		if( shopManager != null )

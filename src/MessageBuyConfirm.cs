@@ -22,6 +22,7 @@ public class MessageBuyConfirm : MonoBehaviour {
 				instance = o.GetComponent<MessageBuyConfirm>();
 			}
 		}
+		instance.gameObject.SetActive(true);
 		var root = RootManager.Instance;
 		root.Add(instance.transform);
 		root.OnOutSide = () => {

@@ -181,6 +181,15 @@ public class PackManager : ShopManager
                             MessageBuyConfirm.Hide();
                         });
                     }
+                    else if (!GameManager.isOffline)
+                    {
+                        GameManager.PurchasePack(cardNumber, delegate
+                                                      {
+                            GameManager.Instance.player.crystals -= 100;
+                            Merchant.Instance.SwitchScene(MERCHANT_STATE.OPEN);
+                            MenuManager.Instance.UpdateUserInfo(GameManager.Instance.player);
+                        });
+                    }
                     else
                     {
                         PurchasePack.Instance.purchaseProduct(cardNumber == 1000 ? "booster" : "deck" + (cardNumber - 1000).ToString().PadLeft(2, '0'), delegate

@@ -10,6 +10,7 @@ public class PurchasePack : SingletonMonoBehaviour<PurchasePack> {
         var datalib = PlayerPrefs.GetString("library");
         var datalib_new = datalib + ","+cards;
         PlayerPrefs.SetString("library", datalib_new);
+        Merchant.SetOpenPackCards(cards);
 
         if(onComplete != null)
             onComplete();

@@ -198,6 +198,7 @@ public class SellManager : ShopManager
 
     public void OnSell()
     {
+        MenuManager.Instance.UpdateUserInfo(GameManager.Instance.player);
         blockedInput = false;
         DrawCards(currentPage);
     }

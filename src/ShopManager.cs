@@ -42,7 +42,6 @@ public class ShopManager
     {
         gameObject = _gameObject;
         currentPage = 0;
-        DrawCards(currentPage);
     }
     #endregion
 

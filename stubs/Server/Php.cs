@@ -199,7 +199,7 @@ internal partial class World
 
 	static readonly Dictionary<string, int> gemProducts = new Dictionary<string, int> { { "woc.one", 80 }, { "woc.two", 180 }, { "woc.five", 400 }, { "woc.ten", 1000 }, { "woc.twenty", 2500 } };
 
-	/// <summary>product=: a pack for Shadow Crystals (booster: 10 random cards for 20; deckNN: quest NN's deck for 50),
+	/// <summary>product=: a pack for 100 Shadow Crystals (booster: 10 random cards; deckNN, NN 1-10: a quest's deck),
 	/// answered with its cards. receipt=: a store receipt naming a gem product (after its last ':'), honoured once.</summary>
 	string Iap(Dictionary<string, string> f)
 	{
@@ -216,14 +216,13 @@ internal partial class World
 			return Lines("OK", gems, a.crystals);
 		}
 		List<int> pack;
-		int cost = 50, n;
+		int cost = 100, n;
 		if (product.EndsWith(".booster"))
 		{
-			cost = 20;
 			pack = Enumerable.Range(0, 10).Select(i => RandomCard()).ToList();
 		}
-		else if (product.Contains(".deck") && int.TryParse(product.Substring(product.LastIndexOf(".deck") + 5), out n) && n >= 1 && n <= quests.Count)
-			pack = Deck(quests[n - 1]);
+		else if (product.Contains(".deck") && int.TryParse(product.Substring(product.LastIndexOf(".deck") + 5), out n) && n >= 1 && n <= 10)
+			pack = Deck(quests[(n - 1) % quests.Count]);
 		else
 			throw new Refused("There is no product " + product + ".");
 		if (a.crystals < cost) throw new Refused("This pack costs " + cost + " Shadow Crystals.");

@@ -374,6 +374,8 @@ namespace UnityEngine
 		public static bool Click(string text)
 		{
 			GameObject g = Find(text);
+			// A caption drawn with spaces around it is clicked by its words.
+			if (g == null && !screen.Contains(text)) text = screen.FirstOrDefault(s => s.Trim() == text) ?? text;
 			if (g == null && screen.Contains(text)) { clicks.Add(text); return true; }
 			if (g == null) return false;
 			foreach (string msg in new[] { "OnPress", "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton", "OnClick" })
