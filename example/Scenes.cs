@@ -51,7 +51,7 @@ public static class Scenes
 			Obj("Bid", null, typeof(Bid));
 			// The gem store (kept across scenes): its packages are copies of the first one, each named after its product.
 			GameObject store = Obj("StoreKitManager", null, typeof(StoreKitManager));
-			Button("background", store, null);
+			Button("background", store, null).SetActive(false);
 			Button("firstItemSale", Obj("container", store), null, typeof(ButtonSale));
 		},
 		["Gameplay"] = () =>

@@ -570,8 +570,8 @@ class BaseAuction
 				}
 				clickedLastCard = card;
 				Debug.Log(clickedLastCard.GetComponent<BasicCard>().cardNumber);
+				isShowCard = true;
 			}
-			isShowCard = true;
 		}
 		else
 		{
@@ -579,12 +579,12 @@ class BaseAuction
 			{
 				if(!sTween.IsMoving(card))
 				{
+					isShowCard = false;
 					card.transform.parent = null;
 					sTween.moveTo(card, 0.5f, 0, firstPosition);
 					yield return new WaitForSeconds(0.3f);
 					DrawCards(currentPage);
 				}
-				isShowCard = false;
 			}
 		}
 		yield return new WaitForSeconds(0.0f);

@@ -163,7 +163,7 @@ public class MerchantTest : TestCase
 
 	static void Order(int card, string side, string hours)
 	{
-		Play.Click("Card " + card);
+		Play.Tap("Card " + card);
 		Play.Click(side);
 		Play.Type("1");
 		Play.Type("10");
