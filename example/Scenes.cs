@@ -15,6 +15,7 @@ public static class Scenes
 		["Splash"] = () =>
 		{
 			Obj("GuiSkin", null, typeof(GuiSkin));
+			Store();
 			GameObject s = Obj("SplashManager", null, typeof(SplashManager));
 			Button("btStart", s, "Start");
 			Button("btLogin", s, "Login");
@@ -67,10 +68,7 @@ public static class Scenes
 				o.btOff = Obj("off", o.gameObject);
 			}
 			Obj("Bid", null, typeof(Bid));
-			// The gem store (kept across scenes): its packages are copies of the first one, each named after its product.
-			GameObject store = Obj("StoreKitManager", null, typeof(StoreKitManager));
-			Button("background", store, null).SetActive(false);
-			Button("firstItemSale", Obj("container", store), null, typeof(ButtonSale));
+			Store();
 		},
 		["Gameplay"] = () =>
 		{
@@ -235,6 +233,15 @@ public static class Scenes
 		if (parent != null) g.transform.SetParent(parent.transform, false);
 		foreach (Type t in components) g.AddComponent(t);
 		return g;
+	}
+
+	/// <summary>The gem store, kept across scenes from the first one (a later copy destroys itself): its packages
+	/// are copies of the first one, each named after its product.</summary>
+	static void Store()
+	{
+		GameObject store = Obj("StoreKitManager", null, typeof(StoreKitManager));
+		Button("background", store, null).SetActive(false);
+		Button("firstItemSale", Obj("container", store), null, typeof(ButtonSale));
 	}
 
 	/// <summary>A card strip of the deck builder: a scroll view holding the TableCard and its card slots.</summary>
