@@ -33,7 +33,10 @@ public static class Scenes
 		{
 			GameObject d = Obj("DeckBuilder", GameObject.Find("UI Root"), typeof(DeckBuilder));
 			Strip(d, "lib", -150);
-			Strip(d, "deck", 150);
+			// Both strips lie below the camera, so their cards face it.
+			Strip(d, "deck", 50);
+			// "Hide unusable" starts checked, as the builder's first library is built.
+			Button("chkUnusable", d, "Hide unusable", typeof(UIToggle)).GetComponent<UIToggle>().value = true;
 		},
 		["Gameplay"] = () =>
 		{

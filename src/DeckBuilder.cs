@@ -346,10 +346,7 @@ public class DeckBuilder : MonoBehaviour
         btSave.onClick = () =>
          {
              if (deckCards.Count == 0)
-                 MessageBox.Show(MessageBox.MessageType.OK, string.Empty, "Your deck must contain at least 1 card.", () =>
-                 {
-                     OnOK();
-                 }, null,null);
+                 MessageBox.Show(MessageBox.MessageType.OK, string.Empty, "Your deck must contain at least 1 card.", null, null,null);
              else
              {
                  SaveDeck();
@@ -385,7 +382,10 @@ public class DeckBuilder : MonoBehaviour
     private void SaveDeck()
     {
         PlayerPrefs.SetString("deck", GenString(deckCards));
-        GameManager.Instance.LoadDeckOffline();
+        if (GameManager.isOffline)
+            GameManager.Instance.LoadDeckOffline();
+        else
+            GameManager.SetPlayerDeck(GenList(deckCards), null);
     }
 
     private int GetHero(List<ItemCard> lst)
@@ -576,6 +576,9 @@ public class DeckBuilder : MonoBehaviour
             if (target == null)
             {
                 DragItem closest = scrollTo.GetClosest(dragCard.transform);
+                // The hero stays first: a card dropped left of it goes after it.
+                if (closest != null && dataTo == deckCards && Utils.IsHero(closest.CardId) && dataTo.Count > 1)
+                    closest = scrollTo.GetItem(dataTo[1].cardNo);
 
                 target = scrollTo.SpaceNextItem(closest).GetComponent<DragItem>();
 
@@ -963,7 +966,7 @@ public class DeckBuilder : MonoBehaviour
                     if (!validCards)
                     {
                         string text = "One or more cards were missing from your library. Please verify your deck and save it again to make it active.";
-                        MessageBox.Show(MessageBox.MessageType.OK, string.Empty, text, new Action(OnOK), null, null);
+                        MessageBox.Show(MessageBox.MessageType.OK, string.Empty, text, null, null, null);
                     }
                     else
                     {
@@ -1064,6 +1067,8 @@ public class DeckBuilder : MonoBehaviour
                         if (Utils.IsHero(cardNumber))
                         {
                             ResetLibrary();
+                            DrawLib(0);
+                            DrawDeck(true);
                         }
                         else
                         {
