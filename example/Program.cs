@@ -14,6 +14,8 @@ static class Program
 		{
 			// As an editor opens that scene: the way the code goes into it, fetching the stored AI deck first.
 			Scenes.Start("Splash");
+			// The card art, which the Loading scene registers on the way in.
+			ResourceManager.Add("Cards", WWW.LoadFromCacheOrDownload(GameManager.cardsUrl, GameManager.resourcesVersion).assetBundle);
 			GameManager.GetAIDeck();
 		}
 		else Scenes.Start(first);

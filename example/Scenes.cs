@@ -38,6 +38,13 @@ public static class Scenes
 			// "Hide unusable" starts checked, as the builder's first library is built.
 			Button("chkUnusable", d, "Hide unusable", typeof(UIToggle)).GetComponent<UIToggle>().value = true;
 		},
+		["AIDeckBuilder"] = () =>
+		{
+			// The cards lie on the table (the x-z plane): the camera looks down on them.
+			Camera.main.transform.position = new Vector3(0, 150, 0);
+			Camera.main.transform.rotation = Quaternion.Euler(90, 0, 0);
+			Obj("AIDeckBuilder", null, typeof(AIDeckBuilder));
+		},
 		["Gameplay"] = () =>
 		{
 			GameObject g = Obj("Gameplay", null, typeof(Gameplay));
@@ -77,7 +84,13 @@ public static class Scenes
 		["Prefabs/DragItem"] = () => Slot("DragItem"),
 		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
 		["HeroIcons"] = () => Obj("HeroIcons", null, typeof(HeroIcons)),
-		["BasicCard"] = () => Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer)),
+		["BasicCard"] = () =>
+		{
+			GameObject c = Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer));
+			Obj("Card Front", c, typeof(MeshRenderer));
+			Obj("Card Back", c, typeof(MeshRenderer));
+			return c;
+		},
 		["HealNumber"] = () => Obj("HealNumber", null, typeof(MeshRenderer), typeof(MeshFilter)),
 		["Popup/Root"] = () => Obj("Root", null, typeof(RootManager)),
 		["Popup/BlockInput"] = () => Obj("BlockInput", null, typeof(BlockInput)),

@@ -124,7 +124,7 @@ public class AIDeckBuilder : MonoBehaviour
         
         string[] ai_deck = deckAI.Split(',');
 
-        if (ai_deck.Length > 0)
+        if (deckAI.Length > 0)
         {
             for(int i=0;i<ai_deck.Length;i++)
             {
@@ -913,7 +913,7 @@ public class AIDeckBuilder : MonoBehaviour
                     GameManager.mp.TurnIndex = 0;
                     GameManager.mp.IsObserving = false;
                     GameManager.SetEnemyDeck(deckAI);
-                    GameManager.LoadScene("GamePlay");
+                    GameManager.LoadScene("Gameplay");
                 }
             }
 

@@ -601,7 +601,6 @@ public class GameManager : MonoBehaviour
 	public static void InsertAIDeck(string deck)
 	{
 		
-		if (GameManager.isOffline == true) return;
 
 		Instance.StartCoroutine(Instance._InsertAIDeck(deck));
 	}
@@ -2470,7 +2469,7 @@ public class GameManager : MonoBehaviour
 	
 	public IEnumerator _GetAIDeck()
 	{
-		string deck = PlayerPrefs.GetString("AIDeck",string.Empty);
+		AIDeckBuilder.deckAI = PlayerPrefs.GetString("AIDeck",string.Empty);
 		
 		if (!isOffline)
 		{
