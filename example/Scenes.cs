@@ -52,7 +52,17 @@ public static class Scenes
 		{
 			GameObject d = Obj("DeckBuilder", GameObject.Find("UI Root"), typeof(DeckBuilder));
 			Strip(d, "lib", -150);
-			Strip(d, "deck", 150);
+			// Both strips lie below the camera, so their cards face it.
+			Strip(d, "deck", 50);
+			// "Hide unusable" starts checked, as the builder's first library is built.
+			Button("chkUnusable", d, "Hide unusable", typeof(UIToggle)).GetComponent<UIToggle>().value = true;
+		},
+		["AIDeckBuilder"] = () =>
+		{
+			// The cards lie on the table (the x-z plane): the camera looks down on them.
+			Camera.main.transform.position = new Vector3(0, 150, 0);
+			Camera.main.transform.rotation = Quaternion.Euler(90, 0, 0);
+			Obj("AIDeckBuilder", null, typeof(AIDeckBuilder));
 		},
 		["Merchant"] = () =>
 		{
