@@ -40,8 +40,12 @@ public static class Scenes
 			GameObject g = Obj("Gameplay", null, typeof(Gameplay));
 			Obj("environment", g, typeof(Environment), typeof(BoxCollider));
 			Obj("Playmat", null, typeof(Playmat), typeof(BoxCollider));
-			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay));
-			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay));
+			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay), typeof(BoxCollider));
+			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay), typeof(BoxCollider)).GetComponent<GraveyardListDisplay>().side = 1;
+			// The camera views, the phase banner and the test-mode overlay the scene holds.
+			Camera.main.gameObject.AddComponent<CameraControl>();
+			Obj("Stage", null, typeof(GUITexture), typeof(Stage));
+			Obj("TestMode_Gameplay", null, typeof(TestMode_Gameplay));
 		},
 		["Victory"] = () => Obj("EndGame", null, typeof(EndGame)),
 		["Defeat"] = () => Obj("EndGame", null, typeof(EndGame)),
@@ -74,7 +78,13 @@ public static class Scenes
 		["Prefabs/DragItem"] = () => Slot("DragItem"),
 		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
 		["HeroIcons"] = () => Obj("HeroIcons", null, typeof(HeroIcons)),
-		["BasicCard"] = () => Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer)),
+		["BasicCard"] = () =>
+		{
+			GameObject b = Obj("BasicCard", null, typeof(BasicCard), typeof(BoxCollider), typeof(MeshRenderer));
+			Obj("Card Front", b, typeof(MeshRenderer));
+			Obj("Card Back", b, typeof(MeshRenderer));
+			return b;
+		},
 		["HealNumber"] = () => Obj("HealNumber", null, typeof(MeshRenderer), typeof(MeshFilter)),
 		["Popup/Root"] = () => Obj("Root", null, typeof(RootManager)),
 		["Popup/BlockInput"] = () => Obj("BlockInput", null, typeof(BlockInput)),
