@@ -70,7 +70,7 @@ public class BasicCard : MonoBehaviour {
 		
 		if(frontObj)
 		{
-			string cardkey = string.Format("se{0:000}", cardNo);
+			string cardkey = string.Format("Cards/woc{0:000}", cardNo);
 			// 0 and -1 show the back by copying the back material onto the front.
 			if (cardNo == -1 || cardNo == 0) // back side
 			{
