@@ -748,9 +748,7 @@ public class WarriorCard : CardBase
 		}
 		
 		durability --;
-		// The check is for exactly zero, so a drop of 2 from 1 goes to -1 and the card is not
-		// destroyed here.
-		if (durability==0)
+		if (durability<=0)
 		{
 			if (gameObject!=null)
 			{	// destroy the visible weapon/armor after a short delay
