@@ -498,7 +498,7 @@ public class SpecificCard
 	public virtual WarriorCard AI_PickBestTarget()
 	{
 		// This local list hides the targets field.
-		List<WarriorCard> targets = GetTargets();
+		List<WarriorCard> targets = GameModel.isAbility ? GetAbilityTargets() : GetTargets();
 		
 		if (targets.Count == 0) { return null; }
 		
