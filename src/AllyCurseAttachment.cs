@@ -62,7 +62,7 @@ public class AllyCurseAttachment : SpecificCard
 	{
 		System.Collections.Generic.List<WarriorCard> list = GetTargets();
 		WarriorCard result = null;
-		int bestAttack = 0;
+		int bestAttack = -1;
 
 		for (int i = 0; i < list.Count; i++)
 		{
