@@ -1457,7 +1457,7 @@ public class GameModel
                     {
                         if
                         (
-                        GetAlly(i).AbilityCost() <= availableMana &&
+                        (GetAlly(i).cardNumber == 37 || GetAlly(i).AbilityCost() <= availableMana) &&
                         GetAlly(i).CanUseAbility()
                         )
                         {
