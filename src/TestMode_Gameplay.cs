@@ -1011,11 +1011,11 @@ partial class TestMode_Gameplay : MonoBehaviour
 #region Draw Action
     private void SetTesting(int cardNo)
     {
-        // Fill the player's hand to seven cards first, so slot 0 exists before it is overwritten
-        // below. GameModel.Draw(0) must grow HandCount on each call or this loop never ends.
-        while(GameModel.HandCount() < 7)
+        // Fill the current side's hand to seven cards first, so slot 0 exists before it is
+        // overwritten below; an empty deck ends the fill.
+        while(GameModel.HandCount() < 7 && GameModel.DeckCount() > 0)
         {
-            GameModel.Draw(0);
+            GameModel.Draw(GameModel.CurSide());
         }
         // After the fill loop the hand normally holds at least seven cards; the guard only matters
         // when the loop ends early with zero cards.
