@@ -85,8 +85,12 @@ public static class Scenes
 			GameObject g = Obj("Gameplay", null, typeof(Gameplay));
 			Obj("environment", g, typeof(Environment), typeof(BoxCollider));
 			Obj("Playmat", null, typeof(Playmat), typeof(BoxCollider));
-			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay));
-			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay));
+			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay), typeof(BoxCollider));
+			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay), typeof(BoxCollider)).GetComponent<GraveyardListDisplay>().side = 1;
+			// The camera views, the phase banner and the test-mode overlay the scene holds.
+			Camera.main.gameObject.AddComponent<CameraControl>();
+			Obj("Stage", null, typeof(GUITexture), typeof(Stage));
+			Obj("TestMode_Gameplay", null, typeof(TestMode_Gameplay));
 		},
 		["Victory"] = () => Obj("EndGame", null, typeof(EndGame)),
 		["Defeat"] = () => Obj("EndGame", null, typeof(EndGame)),
