@@ -1880,6 +1880,23 @@ public class GameModel
     // Cast, Attacking
     // -----------------
     #region Cast, Attacking
+    /// <summary>Pays back what Cast took for a cancelled cast (the card goes back to hand) or ability: shadow energy or the spent resources.</summary>
+    public static void Refund(WarriorCard card)
+    {
+        bool ability = AlliesContains(card) || GetHero() == card || ItemsContains(card);
+        if (!ability)
+            AddHand(card);
+        int cost = ability ? card.AbilityCost() : card.castCost;
+        if (ability && (card.cardNumber <= 20 || card.cardType == CardTypeEnum.Weapon || card.cardType == CardTypeEnum.Armor || card.cardNumber == 37))
+            GetHero(card).SetShadowEnergy(GetHero(card).shadowEnergy + cost);
+        else
+        {
+            for (int i = 0; i < ResourcesCount() && cost > 0; i++)
+                if (GetResource(i).cardNumber == -1) { GetResource(i).SetCard(0, CurSide()); cost--; }
+            UpdateAvailableMana();
+        }
+    }
+
     public static void Cast(WarriorCard card)
     {
         int curSide = CurSide();

@@ -362,35 +362,8 @@ public class PlayerController : GameController {
             GameModel.GameStateActivate(GameModel.GameStateType.action);
             return;
         }
-        int cost = 0;
-        bool costReturned = false;
-        if (!isAttacking) {
-            if (GameModel.AlliesContains(GameModel.attacker) || GameModel.GetHero() == GameModel.attacker || GameModel.ItemsContains(GameModel.attacker)) {
-                cost = GameModel.attacker.AbilityCost();
-                if (GameModel.attacker.cardType == CardTypeEnum.Ally ||
-                    GameModel.attacker.cardType == CardTypeEnum.Weapon ||
-                    GameModel.attacker.cardType == CardTypeEnum.Armor) {
-                    costReturned = true;
-                }
-                // for Kaigo - revealor
-                if (GameModel.attacker.cardNumber == 37) {
-                    costReturned = true;
-                }
-            } else {
-                // A card not in play goes back to hand and its cast cost is refunded as resources.
-                cost = GameModel.attacker.castCost;
-                GameModel.AddHand(GameModel.attacker);
-            }
-        }
-        if (costReturned) {
-            GameModel.GetHero().SetShadowEnergy(GameModel.GetHero().shadowEnergy + cost);
-        } else {
-            // Resets resource slots 0 to cost minus 1 for the current side; attacks refund nothing
-            // since cost stays 0.
-            for (int i = 0; i < cost; ++i) {
-                GameModel.GetResource(i).SetCard(0, GameModel.CurSide());
-            }
-        }
+        if (!isAttacking)
+            GameModel.Refund(GameModel.attacker);
         GameModel.GameStateActivate(GameModel.GameStateType.action);
     }
 }

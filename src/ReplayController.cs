@@ -257,39 +257,9 @@ public class ReplayController : GameController
 						return;
 					}
 					
-					//warrior ability cost (upkeep, crystal drain, ...)
-					int costToPay = 0;
-					bool isShadow = false;
-					// Abilities of allies, the hero or items refund their ability cost; warrior,
-					// weapon and armor abilities, and card 37, refund it as shadow energy instead
-					// of resources.
-					if(!isAttacking && 
-					   (GameModel.AlliesContains(GameModel.attacker) ||
-					 	GameModel.GetHero() == GameModel.attacker ||
-					 	GameModel.ItemsContains(GameModel.attacker))){
-							costToPay = GameModel.attacker.AbilityCost();
-							if(GameModel.attacker.cardType == CardTypeEnum.Hero || 
-					   				GameModel.attacker.cardType == CardTypeEnum.Weapon || 
-					   				GameModel.attacker.cardType == CardTypeEnum.Armor){
-								isShadow = true;
-							}
-							if(GameModel.attacker.cardNumber == 37){//Dark Seal
-								isShadow = true;
-							}
-					}else if(!isAttacking){
-						costToPay = GameModel.attacker.castCost;
-						GameModel.AddHand(GameModel.attacker);
-					}
-					
-					if(isShadow){
-						GameModel.GetHero().SetShadowEnergy(GameModel.GetHero().shadowEnergy + costToPay);
-					}else{
-						// The refund resets the first costToPay resources for the current side,
-						// e.g. a cost of 3 resets resources 0, 1 and 2.
-						for(int k = 0; k < costToPay; k++){
-							GameModel.GetResource(k).SetCard(0, GameModel.CurSide());
-						}
-					}
+					// Pays back what Cast took, as PlayerController.CancelTargeting does.
+					if(!isAttacking)
+						GameModel.Refund(GameModel.attacker);
 					GameModel.GameStateActivate(GameModel.GameStateType.action);
 				}else{
 					if(isAttacking){
