@@ -51,9 +51,9 @@ public class ChatManager : MonoBehaviour {
     }
 
 	void OnEnable(){
-        btOpenChat.onClick += () => { Show(true, null); };
-        btClose.onClick    += () => { Show(false, null); };
-        btSend.onClick     += () => { OnSubmit(); };
+        btOpenChat.onClick = () => { Show(true, null); };
+        btClose.onClick    = () => { Show(false, null); };
+        btSend.onClick     = () => { OnSubmit(); };
     }
 	// Update is called once per frame
 	void Update () {
