@@ -42,6 +42,23 @@ public static class Scenes
 			Obj("Playmat", null, typeof(Playmat), typeof(BoxCollider));
 			Obj("GraveyardDisplay", null, typeof(GraveyardListDisplay));
 			Obj("EnemyGraveyardDisplay", null, typeof(GraveyardListDisplay));
+			// The chat window of an online match, with the UI camera it is placed by.
+			GameObject chat = Obj("Chat", null, typeof(ChatManager));
+			Obj("UICamera", chat, typeof(Camera));
+			Obj("textList", chat, typeof(UITextList), typeof(UILabel));
+		},
+		["Lobby"] = () =>
+		{
+			GameObject l = Obj("Lobby", GameObject.Find("UI Root"), typeof(Lobby));
+			GameObject view = Obj("ScrollMatch", l, typeof(UIPanel), typeof(UIScrollView));
+			view.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			GameObject table = Obj("lstMatch", view, typeof(TableCard));
+			view.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, -150, 400, 400);
+			// The list's slots, each an ItemMatch with its own labels and btViewGame.
+			for (int i = 0; i < 4; i++)
+				Own(Obj("ItemMatch", null, typeof(ItemMatch), typeof(BoxCollider)), table).transform.localPosition = new Vector3(0, -100 * i, 0);
+			Own(Obj("optRated", null, typeof(UIButton), typeof(OptionControl), typeof(BoxCollider)), l);
+			Own(Obj("optUnRated", null, typeof(UIButton), typeof(OptionControl), typeof(BoxCollider)), l);
 		},
 		["Victory"] = () => Obj("EndGame", null, typeof(EndGame)),
 		["Defeat"] = () => Obj("EndGame", null, typeof(EndGame)),
@@ -149,6 +166,16 @@ public static class Scenes
 		GameObject g = new GameObject(name);
 		if (parent != null) g.transform.SetParent(parent.transform, false);
 		foreach (Type t in components) g.AddComponent(t);
+		return g;
+	}
+
+	/// <summary>Fills an object's references from its own children only, then puts it under the parent (one of several alike).</summary>
+	static GameObject Own(GameObject g, GameObject parent)
+	{
+		prefab = true;
+		Fill(g);
+		prefab = false;
+		g.transform.SetParent(parent.transform, false);
 		return g;
 	}
 

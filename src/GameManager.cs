@@ -1154,6 +1154,7 @@ public class GameManager : MonoBehaviour
 				}
 				
 				string[] libraryResult = arr[1].Split(new char[] { ',' });
+				player.name = name;
 
 				library.Clear();
 				playerDeck.Clear();

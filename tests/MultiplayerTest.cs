@@ -9,6 +9,109 @@ public class MultiplayerTest : TestCase
 {
 	public override void TearDown() { Play.Stop(); }
 
+	/// <summary>The second player: another device, calling the server with the form lines the client sends.</summary>
+	class Peer
+	{
+		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient();
+		readonly string login;
+		public Peer(string name)
+		{
+			login = name;
+			Call("link_account", "");
+			Call("create", "name=" + name + "\nhero=5\n");
+		}
+		public string[] Call(string php, string lines)
+		{
+			string form = "login=" + login + "\nmd=pw\nv=" + GameManager.version + "\ndevice_id=peer-" + login + "\n" + lines;
+			string text = http.GetStringAsync(GameManager.url + "/" + php + ".php?edata=" + WWW.EscapeURL(GameManager.aes_encrypt(form))).Result;
+			return GameManager.aes_decrypt(text).Split('\n');
+		}
+		public string[] Ping(int mid) { return Call("lobby", "a=ping\ngame_id=" + mid + "\nchatlines=0\n"); }
+	}
+
+	/// <summary>The client online: a new account named Ann (hero Amber Rain) on the world map.</summary>
+	static void Online()
+	{
+		Play.Start("Splash", true);
+		Play.Click("btLogin");
+		Play.Wait(1);
+		Play.Type("ann@x");
+		Play.Type("pw");
+		Play.Click("Login / Register");
+		Play.Wait(3);
+		Play.Type("Ann");
+		Play.Click("Amber Rain");
+		Play.Wait(4);
+		Assert.AreEqual("WorldMap", Play.Scene());
+		Play.Click("OK");
+	}
+
+	static void Lobby()
+	{
+		Play.Click("btMenu");
+		Play.Click("btChallenger");
+		Play.Wait(2);
+		Assert.AreEqual("Lobby", Play.Scene());
+		Play.Click("optUnRated");
+		Play.Wait(1);
+	}
+
+	/// <summary>Ann creates an unrated game with a password in the lobby: the match waits for the second player.</summary>
+	static void Create()
+	{
+		Online();
+		Lobby();
+		Play.Click("btBattle");
+		Play.Click("input");
+		Play.Type("sesame");
+		Play.Click("btCreate");
+		Play.Wait(2);
+		Assert.AreEqual("Gameplay", Play.Scene());
+		Assert.True(Play.Shows("Waiting for players..."));
+	}
+
+	[Test]
+	public void GameCreatedIsListedAndJoinedWithItsPassword()
+	{
+		Online();
+		Peer bo = new Peer("Bo");
+		int mid = int.Parse(bo.Call("lobby", "a=create\np=sesame\n")[1]);
+		Lobby();
+		Assert.True(Play.Shows("WAITING(PW)"));
+		Assert.True(Play.Shows("BO"));
+		Play.Click("btViewGame");
+		Play.Click("input");
+		Play.Type("sesame");
+		Play.Click("btCreate");
+		Play.Wait(8);
+		Assert.AreEqual("Gameplay", Play.Scene());
+		Assert.AreEqual(mid, GameManager.mid);
+		Assert.AreEqual("playing", bo.Ping(mid)[1]);
+		// Both boards are dealt from the server's decks: Ann's hero on her side, Bo's on the other.
+		Assert.AreEqual(2, GameModel.GetFirstHero().cardNumber);
+		Assert.AreEqual(5, GameModel.GetSecondHero().cardNumber);
+	}
+
+	[Test]
+	public void RecordedMovesReachTheOtherSideAndAreReplayed()
+	{
+		Create();
+		Peer bo = new Peer("Bo");
+		string[] list = bo.Call("lobby", "a=list\ntype=0\n");
+		int mid = int.Parse(list[2]);
+		Assert.AreEqual("joined", bo.Call("lobby", "a=join\ngame_id=" + mid + "\np=sesame\n")[1]);
+		// Game 1: the second player moves first. Bo sacrifices his first card and ends the turn.
+		Assert.AreEqual("OK", bo.Call("lobby", "a=cmd\ngame_id=" + mid + "\ncmd=S0ET\ndata=" + GameManager.Md5Sum("shadowera" + mid + "S0ET") + "\n")[0]);
+		for (int i = 0; i < 40 && !Play.Shows("SKIP"); i++)
+			Play.Click(Play.Shows("OK") ? "OK" : "Playmat");
+		Assert.AreEqual(1, GameModel.EnemyResourcesCount());
+		Play.Click("SKIP");
+		Play.Click("OK");
+		Play.Wait(2);
+		Play.Click("END TURN");
+		Assert.AreEqual("S0ETS-ET", bo.Ping(mid)[7]);
+	}
+
 	[Test]
 	public void CancelledAbilityRefundsWhatWasPaidOnBothControllers()
 	{
@@ -33,5 +136,42 @@ public class MultiplayerTest : TestCase
 			GameModel.UpdateAvailableMana();
 			Assert.True(GameModel.availableMana == 6, c.GetType().Name + " refunds " + GameModel.availableMana);
 		}
+	}
+
+	[Test]
+	public void ChatLinesReachTheOtherSide()
+	{
+		Create();
+		Peer bo = new Peer("Bo");
+		int mid = GameManager.mid;
+		bo.Call("lobby", "a=chat\ngame_id=" + mid + "\nchattext=Bo: hello\n");
+		Play.Wait(6);
+		Assert.True(Play.Shows("Bo: hello"));
+		// The window enabled a second time still has one handler a button.
+		GameObject chat = GameObject.Find("Chat");
+		chat.SetActive(false);
+		chat.SetActive(true);
+		Assert.AreEqual(1, GameObject.Find("btOpenChat").GetComponent<GUIButton>().onClick.GetInvocationList().Length);
+		Play.Click("btOpenChat");
+		Play.Click("input");
+		Play.Type("hi");
+		Play.Click("btSend");
+		string[] ping = bo.Ping(mid);
+		Assert.AreEqual("2", ping[9]);
+		Assert.AreEqual("Ann: hi", ping[11]);
+	}
+
+	[Test]
+	public void FriendRequestAccepted()
+	{
+		Online();
+		Peer bo = new Peer("Bo");
+		GameManager.AddFriend("", "Bo");
+		Play.Wait(1);
+		Assert.AreEqual("OK", bo.Call("friend", "a=accept\nfriend_name=Ann\n")[0]);
+		GameManager.RemoveFriend("", "Bo");
+		Play.Wait(1);
+		Assert.False(Play.Shows("is not your friend"));
+		Assert.AreEqual("Ann is not your friend.", bo.Call("friend", "a=remove\nfriend_name=Ann\n")[0].Trim());
 	}
 }

@@ -19,4 +19,14 @@ public class UIInput : MonoBehaviour {
 		get { return mSelected; }
 		set { mSelected = value; }
 	}
+
+	// A click selects the field (as a tap does); the text the host types next goes into it.
+	void OnClick() { mSelected = true; }
+
+	void Update() {
+		if (mSelected && GUI.typed.Count > 0) {
+			value = GUI.typed[0];
+			GUI.typed.RemoveAt(0);
+		}
+	}
 }
