@@ -9,6 +9,8 @@ static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Install();
+		string server = System.Environment.GetEnvironmentVariable("SERVER");
+		if (server != null) { GameManager.url = server + "/woc_dev/SEServer"; GameManager.wocUrl = server + "/woc_dev/index.php"; }
 		string first = args.Length > 0 ? args[0] : "Splash";
 		if (first == "AIDeckBuilder")
 		{
@@ -18,9 +20,21 @@ static class Program
 		}
 		else Scenes.Start(first);
 		Host.Run(1);
+		// Live (a terminal, or LIVE=1): frames keep running in real time while no command is typed, as the
+		// engine runs on, so an online match goes on pinging between the player's commands.
+		var input = new System.Collections.Concurrent.BlockingCollection<string>();
+		bool live = !Console.IsInputRedirected || System.Environment.GetEnvironmentVariable("LIVE") == "1";
+		new System.Threading.Thread(() => { string l; while ((l = Console.ReadLine()) != null) input.Add(l); input.CompleteAdding(); }) { IsBackground = true }.Start();
 		string line;
-		while ((line = Console.ReadLine()) != null && !Application.quitRequested)
+		while (!Application.quitRequested)
 		{
+			if (!input.TryTake(out line, live ? 0 : -1))
+			{
+				if (input.IsCompleted) break;
+				Host.Frame();
+				System.Threading.Thread.Sleep((int)(Host.step * 1000));
+				continue;
+			}
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			Console.WriteLine("> " + line);

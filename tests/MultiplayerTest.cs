@@ -93,6 +93,25 @@ public class MultiplayerTest : TestCase
 	}
 
 	[Test]
+	public void RunningGameIsWatched()
+	{
+		Online();
+		Peer bo = new Peer("Bo"), cy = new Peer("Cy");
+		int mid = int.Parse(bo.Call("lobby", "a=create\np=\n")[1]);
+		cy.Call("lobby", "a=join\ngame_id=" + mid + "\np=\n");
+		cy.Call("lobby", "a=cmd\ngame_id=" + mid + "\ncmd=S0ET\ndata=" + GameManager.Md5Sum("shadowera" + mid + "S0ET") + "\n");
+		Lobby();
+		Assert.True(Play.Shows("PLAYING"));
+		Play.Click("btViewGame");
+		Play.Wait(12);
+		Assert.True(GameManager.mp.IsObserving);
+		Assert.True(Gameplay.Instance.controllers[0] is ReplayController);
+		// Cy (the other side, first in game 1) sacrificed a card and ended the turn: now Bo's turn.
+		Assert.AreEqual(0, GameModel.CurSide());
+		Assert.AreEqual(1, GameModel.EnemyResourcesCount());
+	}
+
+	[Test]
 	public void RecordedMovesReachTheOtherSideAndAreReplayed()
 	{
 		Create();
