@@ -91,6 +91,23 @@ public static class Scenes
 			Camera.main.gameObject.AddComponent<CameraControl>();
 			Obj("Stage", null, typeof(GUITexture), typeof(Stage));
 			Obj("TestMode_Gameplay", null, typeof(TestMode_Gameplay));
+			// The chat window of an online match, with the UI camera it is placed by.
+			GameObject chat = Obj("Chat", null, typeof(ChatManager));
+			Obj("UICamera", chat, typeof(Camera));
+			Obj("textList", chat, typeof(UITextList), typeof(UILabel));
+		},
+		["Lobby"] = () =>
+		{
+			GameObject l = Obj("Lobby", GameObject.Find("UI Root"), typeof(Lobby));
+			GameObject view = Obj("ScrollMatch", l, typeof(UIPanel), typeof(UIScrollView));
+			view.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			GameObject table = Obj("lstMatch", view, typeof(TableCard));
+			view.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, -150, 400, 400);
+			// The list's slots, each an ItemMatch with its own labels and btViewGame.
+			for (int i = 0; i < 4; i++)
+				Own(Obj("ItemMatch", null, typeof(ItemMatch), typeof(BoxCollider)), table).transform.localPosition = new Vector3(0, -100 * i, 0);
+			Own(Obj("optRated", null, typeof(UIButton), typeof(OptionControl), typeof(BoxCollider)), l);
+			Own(Obj("optUnRated", null, typeof(UIButton), typeof(OptionControl), typeof(BoxCollider)), l);
 		},
 		["Victory"] = () => Obj("EndGame", null, typeof(EndGame)),
 		["Defeat"] = () => Obj("EndGame", null, typeof(EndGame)),
@@ -256,6 +273,16 @@ public static class Scenes
 		GameObject store = Obj("StoreKitManager", null, typeof(StoreKitManager));
 		Button("background", store, null).SetActive(false);
 		Button("firstItemSale", Obj("container", store), null, typeof(ButtonSale));
+	}
+
+	/// <summary>Fills an object's references from its own children only, then puts it under the parent (one of several alike).</summary>
+	static GameObject Own(GameObject g, GameObject parent)
+	{
+		prefab = true;
+		Fill(g);
+		prefab = false;
+		g.transform.SetParent(parent.transform, false);
+		return g;
 	}
 
 	/// <summary>A card strip of the deck builder: a scroll view holding the TableCard and its card slots.</summary>

@@ -1152,6 +1152,7 @@ public class GameManager : MonoBehaviour
 				}
 				
 				string[] libraryResult = arr[1].Split(new char[] { ',' });
+				player.name = name;
 
 				library.Clear();
 				playerDeck.Clear();
