@@ -19,12 +19,13 @@ public class MatchScreenTest : TestCase
 		{
 			Assert.AreEqual("Gameplay", Play.Scene());
 			var screen = Play.Screen();
+			if (moment()) break;
 			string button = screen.Contains("OK") ? "OK" : play ? actions.FirstOrDefault(screen.Contains) : null;
 			var lit = play && button == null && taps < 3 ? Play.Tappable("highlight") : new List<string>();
 			if (lit.Count > 0) { Play.Tap(lit[i % lit.Count]); taps++; continue; }
 			button = button ?? new[] { "SKIP", "END TURN", "DONE", "CANCEL" }.FirstOrDefault(screen.Contains);
 			taps = button != null && actions.Contains(button) ? taps : 0;
-			if (button != null) Play.Click(button); else Play.Tap("Playmat");
+			if (button != null) Play.Click(button); else if (!Host.Tap("Playmat")) Play.Wait(0.5f);
 		}
 		Assert.True(moment(), "the moment never came");
 	}

@@ -1,5 +1,5 @@
 // Test runner: runs each [Test] of every SharpUnit TestCase in this assembly in a new scene, with the editor's part
-// (Host.isEditor). Arguments, if any, pick the tests whose "Class.Method" contains one of them.
+// (Host.isEditor) and Random seeded. Arguments, if any, pick the tests whose "Class.Method" contains one of them.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +19,8 @@ foreach (Type type in Assembly.GetExecutingAssembly().GetTypes().Where(t => t.Is
 		{
 			Host.NewScene();
 			Host.isEditor = true;
+			// The same draws every run, so a match plays out the same way each time.
+			UnityEngine.Random.seed = 1;
 			TestCase test = (TestCase)Activator.CreateInstance(type);
 			test.SetUp();
 			try { method.Invoke(test, null); }
