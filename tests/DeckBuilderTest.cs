@@ -13,12 +13,7 @@ public class DeckBuilderTest : TestCase
 	public static void NewPlayerOnline(string email)
 	{
 		Play.Start("Splash", true);
-		Play.Click("btLogin");
-		Play.Wait(1);
-		Play.Type(email);
-		Play.Type("pw");
-		Play.Click("Login / Register");
-		Play.Wait(3);
+		Play.Login(email, "pw");
 		Play.Type("Tester");
 		Play.Click("Amber Rain");
 		Play.Wait(4);

@@ -13,12 +13,7 @@ public class MenuTest : TestCase
 	{
 		if (Play.server == null) Play.Start("Splash", true);
 		else { Scenes.Start("Splash"); Play.Wait(1); }
-		Play.Click("btLogin");
-		Play.Wait(1);
-		Play.Type(email);
-		Play.Type("secret");
-		Play.Click("Login / Register");
-		Play.Wait(3);
+		Play.Login(email, "secret");
 		if (name == null) return;
 		Play.Type(name);
 		Play.Click("Amber Rain");

@@ -15,12 +15,7 @@ public class MerchantTest : TestCase
 	{
 		if (Play.server == null) Play.Start("Splash", true);
 		else { Scenes.Start("Splash"); Play.Wait(1); }
-		Play.Click("btLogin");
-		Play.Wait(1);
-		Play.Type(email);
-		Play.Type("pw");
-		Play.Click("Login / Register");
-		Play.Wait(3);
+		Play.Login(email, "pw");
 		if (Play.Scene() == "Choose")
 		{
 			Play.Type("T" + email[0]);
