@@ -2740,6 +2740,7 @@ public class GameManager : MonoBehaviour
 				library.Add(num);
 			}
 		}
+		player.LoadOffline();
 		
 		LoadScene("Loading");
 	}

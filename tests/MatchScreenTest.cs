@@ -136,6 +136,22 @@ public class MatchScreenTest : TestCase
 		}
 	}
 
+	/// <summary>Hero 7 on both sides lives through the first turns: its health comes from the card data that Loading reads.</summary>
+	[Test]
+	public void HeroSevenPlaysPastItsFirstTurn()
+	{
+		Play.NewPlayerOffline("Jericho Spellbane");
+		// The deck builder's SAVE: the whole library, the hero first.
+		GameManager.SetPlayerDeck(GameManager.GetPlayerLibrary(), null);
+		GameManager.SetEnemyDeck(7);
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Gameplay");
+		Play.Wait(3);
+		Assert.AreEqual(26, GameModel.GetHero().curHealth);
+		Assert.AreEqual(26, GameModel.GetEnemyHero().curHealth);
+		PassUntil(() => GameModel.turnCounter >= 3);
+		Assert.AreEqual("Gameplay", Play.Scene());
+	}
+
 	[Test]
 	public void BasicCardShowsItsArt()
 	{

@@ -12,6 +12,8 @@ public class StartTest : TestCase
 	public void OfflineQuestRunsToAResult()
 	{
 		Play.NewPlayerOffline("Nishaven");
+		// The chosen name is the player's from the first session on.
+		Assert.AreEqual("Tester", GameManager.Instance.player.name);
 		Play.Click("OK");
 		Play.Click("btDeck");
 		Play.Wait(2);
