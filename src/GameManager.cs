@@ -1047,6 +1047,9 @@ public class GameManager : MonoBehaviour
 				}
 				
 				player.StoreData(arr);
+				// The header, once it is up, shows the refreshed gold and gems.
+				if (GameObject.Find("Menu") != null)
+					MenuManager.Instance.UpdateUserInfo(player);
 				
 				latestVersion = arr[12];
 				
@@ -1726,6 +1729,7 @@ public class GameManager : MonoBehaviour
 				{
 					player.crystals = num;
 				}
+				MenuManager.Instance.UpdateUserInfo(player);
 				
 				if (callbackFunction != null)
 				{

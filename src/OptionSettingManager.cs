@@ -127,8 +127,11 @@ public class OptionSettingManager : MonoBehaviour
 		float bgm = SaveGameSetting.ValueBGM / 100f, se = SaveGameSetting.ValueSE / 100f;
 		barBgmVolumeObject.value = bgm;
 		barSeVolumeObject.value = se;
-		// Speed is on a 0 to 3 scale, so 3 maps to 1 and 1 maps to about 0.33.
-		sliderSpeed.value = GameManager.Instance.gameSpeed / 3f;
+		// Each speed goes on its stop: 0.5 on 0, 1 on 1/3, 2 on 2/3, 3 on 1.
+		sliderSpeed.value = GameManager.Instance.gameSpeed < 1f ? 0f : GameManager.Instance.gameSpeed / 3f;
+		// The switches hold the negation of the saved settings.
+		switchBGM.UpdateState(!SaveGameSetting.EnableBGM);
+		switchSE.UpdateState(!SaveGameSetting.EnableSE);
 	}
 
 	private void HideAllPanel()

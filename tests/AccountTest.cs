@@ -47,6 +47,7 @@ public class AccountTest : TestCase
 		Assert.AreEqual("Victory", Play.Scene());
 		UserEntity p = GameManager.Instance.player;
 		Assert.AreEqual(570, p.gold);
+		Assert.AreEqual("570", GameObject.Find("lblCoin").GetComponent<UILabel>().text);
 		Assert.AreEqual(50, p.exp);
 		Assert.True(Play.Shows("Victory! Bounty: 50 gold, 50 experience."));
 	}

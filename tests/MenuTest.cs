@@ -59,9 +59,18 @@ public class MenuTest : TestCase
 		Open("btSetting");
 		Key("barBgmVolumeObject", KeyCode.LeftArrow);
 		Key("barSeVolumeObject", KeyCode.LeftArrow);
+		Key("sliderSpeed", KeyCode.LeftArrow);
+		Key("sliderSpeed", KeyCode.LeftArrow);
+		Play.Click("switchBGM");
+		Assert.AreEqual(0.5f, GameManager.Instance.gameSpeed);
 		Play.Click("btClose");
 		Open("btSetting");
 		Assert.AreEqual(87, SaveGameSetting.ValueSE);
+		// Reopened, the speed and the switches stand as saved, and change nothing.
+		Assert.AreEqual(0.5f, PlayerPrefs.GetFloat("speed"));
+		Assert.True(Play.Shows("[x] Music off"));
+		Play.Click("switchBGM");
+		Assert.True(SaveGameSetting.EnableBGM);
 	}
 
 	[Test]
