@@ -55,7 +55,7 @@ static class Program
 				case "wheel": Host.Wheel(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 				case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); continue;
 				case "look": Host.Frame(); foreach (string s in Host.Look()) Console.WriteLine("  " + s); continue;
-				// "scene NAME" opens that scene, as an editor does (the screens no code opens: News, Message, EventReward, Award).
+				// "scene NAME" opens that scene, as an editor does (the screens no code opens: News, Message, Award).
 				case "scene": if (arg.Length > 0) { UnityEngine.SceneManagement.SceneManager.LoadScene(arg); break; } Console.WriteLine("  " + Application.loadedLevelName); continue;
 				case "quit": return 0;
 				default: Console.WriteLine("  unknown command: " + cmd); continue;

@@ -33,6 +33,7 @@ public static class Scenes
 			GameObject e = Obj("EventTower", null, typeof(EventManager));
 			Button("btEnter", e, "Enter the tower");
 			Button("btOpen", e, "Bosses");
+			Obj("table", e, typeof(Table));
 			GameObject boss = Obj("itemBoss", e, typeof(ItemBoss));
 			Obj("avatarBoss", boss, typeof(UITexture), typeof(Animator));
 			Button("btViewGame", boss, null, typeof(GUIButtonImage)).AddComponent<UITexture>();
@@ -46,6 +47,7 @@ public static class Scenes
 			Obj("itemNews", Obj("table", Obj("scrollView", n, typeof(UIPanel), typeof(UIScrollView)), typeof(UIGrid)), typeof(UILabel), typeof(BoxCollider));
 		},
 		["Message"] = () => Obj("Message", null, typeof(Message)),
+		// The tower chest, opened after a won tower boss.
 		["EventReward"] = () => Obj("EventReward", null, typeof(EventReward)),
 		["Award"] = () => Obj("Award", null, typeof(Award)),
 		["DeckBuilder"] = () =>

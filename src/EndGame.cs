@@ -60,6 +60,8 @@ public class EndGame : MonoBehaviour
         // The local count is raised before the login refresh is started.
         GameManager.curBossAvailable++;
         GameManager.LoginRefresh(null);
+        // The boss's chest: the reward screen tells the server the boss is done.
+        GameManager.LoadScene("EventReward");
     }
 
     void OnLogin()

@@ -173,7 +173,7 @@ public class EventManager : MonoBehaviour {
 			item.SetData (lstData [i], i <= GameManager.curBossAvailable);
 			item.gameObject.SetActive (true);
 
-			item.transform.parent = transform.root;
+			item.transform.parent = table.transform;
 			item.transform.localPosition = new Vector3 (lstData [i].x, lstData [i].y, 0);
 			item.transform.localScale = Vector3.one;
 			item.btViewGame.onButtonClick = delegate(GameObject sender) {

@@ -133,8 +133,10 @@ public class MenuTest : TestCase
 		Assert.True(Play.Shows("From: Amy"));
 	}
 
+	static int Bosses() { return GameObject.Find("table").transform.childCount; }
+
 	[Test]
-	public void BossBeatenGivesItsAwardOnce()
+	public void BossBeatenGivesItsAwardOnceAndOpensTheNext()
 	{
 		Login("cy@mail.test", "Cy");
 		Play.Click("btEnter");
@@ -146,15 +148,14 @@ public class MenuTest : TestCase
 		Play.Click("btAttack");
 		Play.Wait(2);
 		Assert.AreEqual("Gameplay", Play.Scene());
-		// The match is won: its result scene.
-		SceneManager.LoadScene("Victory");
-		Play.Wait(2);
+		// The match is won: its result scene claims the award, then the reward screen opens.
+		GameModel.GameStateActivate(GameModel.GameStateType.victory);
+		Play.Wait(6);
 		Assert.AreEqual(have + GameManager.gotAward.gem, GameManager.Instance.player.crystals);
 		// The merchant's crystals (PlayerPrefs, written again by the login refresh).
 		Assert.AreEqual(have + GameManager.gotAward.gem, GameManager.GetPlayerShadowCrystals());
+		Assert.AreEqual("EventReward", Play.Scene());
 		// The chest: a tap opens it and shows its card, the next ones go back to the world.
-		SceneManager.LoadScene("EventReward");
-		Play.Wait(1);
 		Play.Tap("EventReward");
 		Play.Wait(1);
 		Assert.True(Play.Tappable("woc").Count > 0);
@@ -165,6 +166,33 @@ public class MenuTest : TestCase
 		SceneManager.LoadScene("Victory");
 		Play.Wait(2);
 		Assert.True(Play.Shows("You have claimed this award already."));
+		// Boss 1 is defeated; boss 2 opens its match.
+		Play.Click("btWorld");
+		Play.Wait(3);
+		Play.Click("btOpen");
+		Play.Wait(2);
+		Assert.True(Play.Shows("Defeated"));
+		Play.Click("btViewGame#2");
+		Play.Wait(1);
+		Play.Click("btAttack");
+		Play.Wait(2);
+		Assert.AreEqual("Gameplay", Play.Scene());
 		Assert.AreEqual(0, Host.errors.Count);
+	}
+
+	[Test]
+	public void BossesShowOncePerPress()
+	{
+		Login("di@mail.test", "Di");
+		Play.Click("btOpen");
+		Play.Wait(2);
+		int bosses = Bosses();
+		Assert.True(bosses > 1);
+		Play.Click("btOpen");
+		Play.Wait(2);
+		Assert.AreEqual(0, Bosses());
+		Play.Click("btOpen");
+		Play.Wait(2);
+		Assert.AreEqual(bosses, Bosses());
 	}
 }
