@@ -12,6 +12,8 @@ static class Program
 		// PREFS names a file keeping the player's settings (device id, remembered login) from run to run, saved on exit.
 		PlayerPrefs.file = System.Environment.GetEnvironmentVariable("PREFS");
 		AppDomain.CurrentDomain.ProcessExit += (s, e) => PlayerPrefs.Save();
+		// EDITOR=1 runs the game as Unity's editor does (Application.isEditor: the match's "Enable Test Mode").
+		Host.isEditor = System.Environment.GetEnvironmentVariable("EDITOR") == "1";
 		string server = System.Environment.GetEnvironmentVariable("SERVER");
 		if (server != null) { GameManager.url = server + "/woc_dev/SEServer"; GameManager.wocUrl = server + "/woc_dev/index.php"; }
 		string first = args.Length > 0 ? args[0] : "Splash";

@@ -127,6 +127,7 @@ public static class Scenes
 			Transform glow = c.transform.Find("Highlight");
 			glow.GetComponent<Renderer>().sharedMaterial.mainTexture = new Texture2D { name = "highlight" };
 			glow.gameObject.SetActive(false);
+			glow.gameObject.AddComponent<CardHighlight>();
 			Obj("Description", c, typeof(TextMesh), typeof(MeshRenderer));
 			return c;
 		},
@@ -140,8 +141,10 @@ public static class Scenes
 			return m;
 		},
 		["Prefabs/DragItem"] = () => Slot("DragItem"),
-		// The tower reward's halo and the coins and gems flying to the header (EventReward): blank pictures.
-		["Prefabs/Halo2"] = () => Obj("Halo2", null, typeof(MeshRenderer)),
+		// The effects the code ties to the project's scripts by name, each removing itself: the halo of the tower
+		// reward, the wave of a card put to use, the attacks. The coins and gems flying to the header: blank pictures.
+		["Prefabs/Halo2"] = () => Effect("Halo2", typeof(Halo2Script), "obj1", "obj2"),
+		["Activated"] = () => Effect("Activated", typeof(ActivatedScript), "wave1", "wave2"),
 		["Prefabs/gold"] = () => Obj("gold", null, typeof(MeshRenderer)),
 		["Prefabs/gem"] = () => Obj("gem", null, typeof(MeshRenderer)),
 		["GUI/HeaderMenu"] = () => Obj("HeaderMenu", null, typeof(HeaderMenu)),
@@ -237,7 +240,7 @@ public static class Scenes
 		return true;
 	}
 
-	static readonly string[] effects = { "HealEffect", "Activated", "Distracted", "Flames", "Ice", "Poison", "Stoned", "Webs" };
+	static readonly string[] effects = { "HealEffect", "Distracted", "Flames", "Ice", "Poison", "Stoned", "Webs" };
 	static bool prefab;
 	static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
 	static UnityEngine.Object Prefab(string path)
@@ -245,9 +248,12 @@ public static class Scenes
 		if (loaded.TryGetValue(path, out GameObject p)) return p;
 		if (!prefabs.TryGetValue(path, out Func<GameObject> make))
 		{
-			// The effects (sfx/, attacks/ and the like) have no script: a blank object that shows nothing.
+			// The other effects (sfx/ and the like) have no script: a blank object that shows nothing. The attacks
+			// remove themselves (DelayedDestroy) once the attack has waited for them, 2 seconds.
 			if (!path.StartsWith("sfx/") && !path.StartsWith("attacks/") && !effects.Contains(path)) return null;
 			make = () => Obj(path.Substring(path.IndexOf('/') + 1), null, typeof(MeshRenderer));
+			if (path.StartsWith("attacks/"))
+				make = () => { GameObject a = Effect(path.Substring(8), typeof(DelayedDestroy)); a.GetComponent<DelayedDestroy>().timeUntilDestroy = 2; return a; };
 		}
 		prefab = true;
 		using (Host.Asset())
@@ -257,6 +263,14 @@ public static class Scenes
 		}
 		prefab = false;
 		return loaded[path] = p;
+	}
+
+	/// <summary>An effect: its script and its parts, each a sprite.</summary>
+	static GameObject Effect(string name, Type script, params string[] parts)
+	{
+		GameObject e = Obj(name, null, script, typeof(MeshRenderer));
+		foreach (string part in parts) Obj(part, e, typeof(SpriteRenderer));
+		return e;
 	}
 
 	/// <summary>A GameObject with components, under a parent (or at the root).</summary>

@@ -1021,27 +1021,31 @@ partial class TestMode_Gameplay : MonoBehaviour
         // when the loop ends early with zero cards.
         if (GameModel.HandCount() > 0)
         {
-            // Only hand slot 0 becomes the picked card; the second argument 0 marks the player's
-            // side and 1 marks the enemy's side throughout this method.
-            GameModel.GetHand(0).SetCard(cardNo, 0);
+            // Only hand slot 0 becomes the picked card. The sides follow the current side, as the
+            // accessors do; each changed card shows as its new card, as a dealt card does.
+            GameModel.GetHand(0).SetCard(cardNo, GameModel.CurSide());
+            GameModel.GetHand(0).SetCharacter();
         }
 
-        // Every card left in the player's deck becomes the same card, so each later draw brings it
-        // again. An empty deck makes this loop a no-op.
+        // Every card left in the current side's deck becomes the same card, so each later draw
+        // brings it again. An empty deck makes this loop a no-op.
         for(int i = 0; i < GameModel.DeckCount(); i++)
         {
-            GameModel.GetDeck(i).SetCard(cardNo, 0);
+            GameModel.GetDeck(i).SetCard(cardNo, GameModel.CurSide());
+            GameModel.GetDeck(i).SetCharacter();
         }
         // The enemy hand is not filled first, so an empty enemy hand gets no copy here and only
         // the enemy deck is changed.
         if (GameModel.EnemyHandCount() > 0)
         {
-            GameModel.GetEnemyHand(0).SetCard(cardNo, 1);
+            GameModel.GetEnemyHand(0).SetCard(cardNo, 1 - GameModel.CurSide());
+            GameModel.GetEnemyHand(0).SetCharacter();
         }
 
         for (int i = 0; i < GameModel.EnemyDeckCount(); i++)
         {
-            GameModel.GetEnemyDeck(i).SetCard(cardNo, 1);
+            GameModel.GetEnemyDeck(i).SetCard(cardNo, 1 - GameModel.CurSide());
+            GameModel.GetEnemyDeck(i).SetCharacter();
         }
 
         // If the enemy has no ally, the top enemy deck card is turned into card 30 and moved onto
@@ -1051,7 +1055,8 @@ partial class TestMode_Gameplay : MonoBehaviour
         if (GameModel.EnemyAlliesCount() == 0)
         {
             var ally = GameModel.GetEnemyDeck(0);
-            ally.SetCard(30, 1);
+            ally.SetCard(30, 1 - GameModel.CurSide());
+            ally.SetCharacter();
             // The card is added as an ally before it leaves the deck, and then it is marked not
             // exhausted so it can act at once.
             GameModel.AddAlly(ally);
@@ -1059,12 +1064,13 @@ partial class TestMode_Gameplay : MonoBehaviour
             ally.SetExhausted(false);
         }
 
-        // This does the same for the player, taking player deck slot 0 and making it card 30 on
-        // the player's side.
+        // This does the same for the current side, taking its deck slot 0 and making it card 30
+        // on that side.
         if (GameModel.AlliesCount() == 0)
         {
             var ally = GameModel.GetDeck(0);
-            ally.SetCard(30, 0);
+            ally.SetCard(30, GameModel.CurSide());
+            ally.SetCharacter();
             GameModel.AddAlly(ally);
             GameModel.RemoveDeck(ally);
             ally.SetExhausted(false);

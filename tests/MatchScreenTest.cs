@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using SharpUnit;
 using UnityEngine;
 
@@ -152,6 +153,19 @@ public class MatchScreenTest : TestCase
 		Assert.AreEqual("Gameplay", Play.Scene());
 	}
 
+	static int Effects() { return Host.Objects().Count(o => o.name == "Activated(Clone)" || o.name.StartsWith("Attack") || o.name.StartsWith("Retaliate")); }
+
+	/// <summary>The wave of a card put to use and the attacks remove themselves.</summary>
+	[Test]
+	public void EffectsRemoveThemselves()
+	{
+		Match();
+		int seen = 0;
+		PassUntil(() => (seen = Math.Max(seen, Effects())) > 0 && GameModel.turnCounter >= 4 && MyTurn(GameModel.GameStateType.action), true);
+		Play.Wait(3);
+		Assert.AreEqual(0, Effects());
+	}
+
 	[Test]
 	public void BasicCardShowsItsArt()
 	{
@@ -224,6 +238,18 @@ public class MatchScreenTest : TestCase
 		Play.Click("Enable Test Mode");
 		Play.Click("Warrior");
 		Play.Click("Valiant Defender");
+		// The AI's hand takes the picked card, which shows as it.
 		Assert.AreEqual(61, GameModel.GetHand(0).cardNumber);
+		Assert.AreEqual("Warrior 061/200", GameModel.GetHand(0).gameObject.GetComponent<CardObject>().Identifer.text);
+		// Each card on a side's lists belongs to that side.
+		foreach (string list in new[] { "hand", "deck", "allies", "resources" })
+		{
+			var sides = (List<WarriorCard>[])typeof(GameModel).GetField(list, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(GameModel.model);
+			for (int side = 0; side < 2; side++)
+				Assert.True(sides[side].All(c => c.ownerSide == side), list + " of side " + side);
+		}
+		// The AI plays on, and the player's turn comes back.
+		PassUntil(() => MyTurn(GameModel.GameStateType.sacrifice));
+		Assert.AreEqual(0, Host.errors.Count);
 	}
 }
