@@ -17,15 +17,9 @@ static class Program
 		string server = System.Environment.GetEnvironmentVariable("SERVER");
 		if (server != null) { GameManager.url = server + "/woc_dev/SEServer"; GameManager.wocUrl = server + "/woc_dev/index.php"; }
 		string first = args.Length > 0 ? args[0] : "Splash";
-		if (first == "AIDeckBuilder")
-		{
-			// As an editor opens that scene: the way the code goes into it, fetching the stored AI deck first.
-			Scenes.Start("Splash");
-			// The card art, which the Loading scene registers on the way in.
-			ResourceManager.Add("Cards", WWW.LoadFromCacheOrDownload(GameManager.cardsUrl, GameManager.resourcesVersion).assetBundle);
-			GameManager.GetAIDeck();
-		}
-		else Scenes.Start(first);
+		// "AIDeckBuilder": the start as usual, then the AI deck builder where the start reaches the world map.
+		Scenes.openAIDeckBuilder = first == "AIDeckBuilder";
+		Scenes.Start(Scenes.openAIDeckBuilder ? "Splash" : first);
 		Host.Run(1);
 		// Live (a terminal, or LIVE=1): frames keep running in real time while no command is typed, as the
 		// engine runs on, so an online match goes on pinging between the player's commands.

@@ -52,6 +52,10 @@ public static class Scenes
 		["Award"] = () => Obj("Award", null, typeof(Award)),
 		["DeckBuilder"] = () =>
 		{
+			// The builder's camera is NGUI's UI camera: under the UI Root, orthographic, a UI pixel a screen pixel.
+			Camera.main.transform.SetParent(GameObject.Find("UI Root").transform, true);
+			Camera.main.orthographic = true;
+			Camera.main.orthographicSize = Screen.height * 0.01f / 2;
 			GameObject d = Obj("DeckBuilder", GameObject.Find("UI Root"), typeof(DeckBuilder));
 			Strip(d, "lib", -150);
 			// Both strips lie below the camera, so their cards face it.
@@ -215,6 +219,11 @@ public static class Scenes
 		Host.PrefabLoader = Prefab;
 	}
 
+	/// <summary>The start "AIDeckBuilder": once the start reaches the world map (device id, offline or logged in, the
+	/// player's data loaded), the AI deck builder opens the way the code goes into it (GameManager.GetAIDeck, which
+	/// fetches the stored AI deck first).</summary>
+	public static bool openAIDeckBuilder;
+
 	/// <summary>Opens a scene as the player does at launch, or as an editor opens it.</summary>
 	public static void Start(string scene)
 	{
@@ -237,6 +246,11 @@ public static class Scenes
 			.Select(n => new AudioClip { name = n }).ToArray();
 		build();
 		foreach (GameObject g in Host.Objects()) Fill(g);
+		if (name == "WorldMap" && openAIDeckBuilder)
+		{
+			openAIDeckBuilder = false;
+			GameManager.GetAIDeck();
+		}
 		return true;
 	}
 

@@ -5,13 +5,16 @@ using UnityEngine;
 
 public class AIDeckBuilderTest : TestCase
 {
-	public override void TearDown() { Play.Stop(); }
+	public override void TearDown()
+	{
+		Play.Stop();
+		if (PlayerPrefs.file != null) System.IO.File.Delete(PlayerPrefs.file);
+		PlayerPrefs.file = null;
+	}
 
-	/// <summary>Opens the AI's deck builder, builds a deck of hero 5 and 29 cards dragged onto it, and PLAYs.</summary>
+	/// <summary>In the AI's deck builder, builds a deck of hero 5 and 29 cards dragged onto it, and PLAYs.</summary>
 	static void BuildAndPlay()
 	{
-		GameManager.GetAIDeck();
-		Play.Wait(2);
 		Assert.AreEqual("AIDeckBuilder", Play.Scene());
 		Play.Tap("Card 5");
 		Play.Click("ADD");
@@ -30,6 +33,8 @@ public class AIDeckBuilderTest : TestCase
 	public void AIDeckSavedOnServerAndPlayedAgainst()
 	{
 		DeckBuilderTest.NewPlayerOnline("ai@test");
+		GameManager.GetAIDeck();
+		Play.Wait(2);
 		BuildAndPlay();
 		Assert.AreEqual("Gameplay", Play.Scene());
 		Assert.True(Gameplay.Instance.controllers[1] is AIController);
@@ -47,16 +52,31 @@ public class AIDeckBuilderTest : TestCase
 		Assert.AreEqual(0, Host.errors.Count);
 	}
 
-	[Test]
-	public void AIDeckKeptOffline()
+	/// <summary>The example's start "AIDeckBuilder" offline: Splash, Start, and the builder where the world map is reached.</summary>
+	static void StartAIDeckBuilder()
 	{
-		Play.NewPlayerOffline("Nishaven");
-		Play.Click("OK");
-		BuildAndPlay();
-		// As after a new launch, only what was stored is left.
 		AIDeckBuilder.deckAI = "";
-		GameManager.GetAIDeck();
-		Play.Wait(3);
+		Scenes.openAIDeckBuilder = true;
+		Play.Start("Splash");
+		Play.Click("btStart");
+		Play.Wait(1);
+	}
+
+	[Test]
+	public void AIDeckKeptAcrossStarts()
+	{
+		// The player's settings are kept in a file from start to start (PREFS), saved as the example saves them on exit.
+		PlayerPrefs.file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".prefs");
+		StartAIDeckBuilder();
+		Play.Type("Tester");
+		Play.Click("Nishaven");
+		Play.Wait(4);
+		BuildAndPlay();
+		Assert.AreEqual("Gameplay", Play.Scene());
+		PlayerPrefs.Save();
+		// The next start: the builder shows the deck stored by the first.
+		StartAIDeckBuilder();
+		Play.Wait(4);
 		Assert.AreEqual("AIDeckBuilder", Play.Scene());
 		Assert.True(Play.Shows("30 cards"));
 	}

@@ -80,6 +80,46 @@ public class DeckBuilderTest : TestCase
 		Play.Wait(1);
 	}
 
+	static float X(string name) { return Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position).x; }
+
+	/// <summary>Drags a card of one strip (not the hero) straight up or down onto the card of the other strip
+	/// that stands over it, the rightmost such pair.</summary>
+	static void DragAcross(string fromStrip, string toStrip)
+	{
+		var pair = (from a in Play.Tappable("woc").Where(n => n.StartsWith(fromStrip)).Except(Play.Tappable("woc005"))
+			from b in Play.Tappable("woc").Where(n => n.StartsWith(toStrip))
+			where Mathf.Abs(X(a) - X(b)) < 50
+			orderby X(a) descending
+			select new[] { a, b }).First();
+		Assert.True(Host.Drag(pair[0], pair[1]));
+		Play.Wait(1);
+	}
+
+	[Test]
+	public void CardsDraggedBothWaysAreKept()
+	{
+		Play.NewPlayerOffline("Nishaven");
+		Play.Click("OK");
+		Play.Click("btDeck");
+		Play.Wait(2);
+		Play.AddCards(31);
+		DragAcross("deck", "lib");
+		Assert.AreEqual(30, Play.DeckCount());
+		DragAcross("lib", "deck");
+		Assert.AreEqual(31, Play.DeckCount());
+		// A deck card dragged halfway to the library strip, dropped on the empty table between them, goes back.
+		string card = Play.Tappable("woc").Where(n => n.StartsWith("deck")).Except(Play.Tappable("woc005")).First();
+		Vector3 at = GameObject.Find(card).transform.position;
+		new GameObject("halfway").transform.position = new Vector3(at.x, (at.y + GameObject.Find("Scrolllib").transform.position.y) / 2, at.z);
+		Assert.True(Host.Drag(card, "halfway"));
+		Play.Wait(1);
+		Assert.AreEqual(31, Play.DeckCount());
+		Play.Click("btSave");
+		Play.Click("btOK");
+		Assert.AreEqual(31, PlayerPrefs.GetString("deck").Split(',').Length);
+		Assert.AreEqual(0, Host.errors.Count);
+	}
+
 	[Test]
 	public void HeroFirstAndFourCopies()
 	{

@@ -65,20 +65,30 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60, depth;
+		/// <summary>Orthographic: a world unit is the same number of pixels at every depth, orthographicSize being half the screen's height.</summary>
+		public bool orthographic;
+		public float orthographicSize = 5;
 		public static Camera main { get { GameObject g = Host.AllObjects().FirstOrDefault(o => o.tag == "MainCamera" && o.activeInHierarchy); return g == null ? null : g.GetComponent<Camera>(); } }
 		float Focal { get { return Screen.height / 2f / Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) * Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2); } }
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float z = l.z == 0 ? 1e-5f : l.z;
-			return new Vector3(Screen.width / 2f + l.x / z * Focal, Screen.height / 2f + l.y / z * Focal, l.z);
+			// Pixels per world unit.
+			float k = orthographic ? Screen.height / 2f / orthographicSize : Focal / (l.z == 0 ? 1e-5f : l.z);
+			return new Vector3(Screen.width / 2f + l.x * k, Screen.height / 2f + l.y * k, l.z);
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
-			Vector3 l = new Vector3((p.x - Screen.width / 2f) * p.z / Focal, (p.y - Screen.height / 2f) * p.z / Focal, p.z);
+			// World units per pixel.
+			float k = orthographic ? 2 * orthographicSize / Screen.height : p.z / Focal;
+			Vector3 l = new Vector3((p.x - Screen.width / 2f) * k, (p.y - Screen.height / 2f) * k, p.z);
 			return transform.position + transform.rotation * l;
 		}
-		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - transform.position); }
+		public Ray ScreenPointToRay(Vector3 p)
+		{
+			if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.rotation * Vector3.forward);
+			return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - transform.position);
+		}
 	}
 
 	public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
