@@ -5,9 +5,10 @@ namespace RenriTec
 {
 	/// <summary>
 	/// Endless list: a few child slots, itemSize apart, stand for the items minIndex to maxIndex.
-	/// When the parent scroll view moves, a slot that leaves its clipped region on one side goes
-	/// to the other end, if an item is there, and is refilled through onInitializeItem. Slot i
-	/// shows item x / itemSize, or -y / itemSize in a vertical list.
+	/// When the parent scroll view moves or its clipping is set, a slot that leaves its clipped
+	/// region on one side goes to the other end, if an item is there, and each slot that stands
+	/// for an item is refilled through onInitializeItem. Slot i shows item x / itemSize, or
+	/// -y / itemSize in a vertical list.
 	/// </summary>
 	public class EndlessContent : MonoBehaviour
 	{
@@ -23,7 +24,6 @@ namespace RenriTec
 		UIScrollView mScroll;
 		Vector3 mScrollPos;
 		Vector2 mClipOffset;
-		bool mFirstTime = true;
 
 		protected virtual void Start()
 		{
@@ -32,6 +32,8 @@ namespace RenriTec
 				if (!mChildren.Contains(transform.GetChild(i)))
 					mChildren.Add(transform.GetChild(i));
 			mChildren.Sort((a, b) => Position(a).CompareTo(Position(b)) * (Horizontal ? 1 : -1));
+			if (mScroll != null && mScroll.panel != null)
+				mScroll.panel.onClipMove += delegate { WrapContent(); };
 			WrapContent();
 		}
 
@@ -76,20 +78,15 @@ namespace RenriTec
 				Transform t = mChildren[i];
 				float distance = Position(t) - (Horizontal ? center.x : center.y);
 				float shift = distance < -extents ? extents * 2 : distance > extents ? -extents * 2 : 0;
-				if (shift == 0)
-				{
-					// The first pass fills every slot with the item it stands for.
-					if (mFirstTime)
-						UpdateItem(t, i);
-					continue;
-				}
 				int realIndex = RealIndex(Position(t) + shift);
-				if (realIndex < minIndex || realIndex > maxIndex)
-					continue;
-				t.localPosition += Horizontal ? new Vector3(shift, 0, 0) : new Vector3(0, shift, 0);
-				UpdateItem(t, i);
+				if (shift != 0 && realIndex >= minIndex && realIndex <= maxIndex)
+					t.localPosition += Horizontal ? new Vector3(shift, 0, 0) : new Vector3(0, shift, 0);
+				else
+					realIndex = RealIndex(Position(t));
+				// Each slot that stands for an item is filled with it.
+				if (realIndex >= minIndex && realIndex <= maxIndex)
+					UpdateItem(t, i);
 			}
-			mFirstTime = false;
 		}
 
 		protected virtual void UpdateItem(Transform item, int index)

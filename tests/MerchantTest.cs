@@ -81,6 +81,7 @@ public class MerchantTest : TestCase
 		Play.Wait(1);
 		Play.Click("btOK");
 		Assert.AreEqual(170, Game.player.crystals);
+		int had = GameManager.GetPlayerLibrary().Count;
 		Play.Tap("Card 1000");
 		Play.Click("BUY - 100");
 		Play.Wait(2);
@@ -88,7 +89,10 @@ public class MerchantTest : TestCase
 		Play.Click("btOK");
 		Play.Wait(2);
 		Assert.AreEqual(70, Game.player.crystals);
-		Assert.AreEqual(10, global::Merchant.openPackCards.Count);
+		// 15 cards: 10 common, 3 uncommon, 1 rare or epic, 1 hero.
+		Assert.AreEqual(15, global::Merchant.openPackCards.Count);
+		Assert.AreEqual(1, global::Merchant.openPackCards.Count(c => c <= 20));
+		Assert.AreEqual(had + 15, GameManager.GetPlayerLibrary().Count);
 		var shown = Object.FindObjectsOfType<CardObject>().Select(c => c.cardScript.cardNumber).OrderBy(n => n);
 		Assert.AreEqual(string.Join(",", global::Merchant.openPackCards.OrderBy(n => n)), string.Join(",", shown));
 		Assert.True(global::Merchant.openPackCards.All(GameManager.GetPlayerLibrary().Contains));

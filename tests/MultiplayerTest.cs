@@ -93,6 +93,27 @@ public class MultiplayerTest : TestCase
 	}
 
 	[Test]
+	public void LobbyListsEveryGame()
+	{
+		Online();
+		string[] names = { "Bo", "Cy", "Di", "Ed" };
+		int first = 0;
+		foreach (string name in names)
+		{
+			int mid = int.Parse(new Peer(name).Call("lobby", "a=create\np=\n")[1]);
+			first = first == 0 ? mid : first;
+		}
+		Lobby();
+		foreach (string name in names)
+			Assert.True(Play.Shows(name.ToUpper()), name);
+		// The oldest game, the last in the list, is joined with its own button.
+		Play.Click("btViewGame#4");
+		Play.Wait(8);
+		Assert.AreEqual("Gameplay", Play.Scene());
+		Assert.AreEqual(first, GameManager.mid);
+	}
+
+	[Test]
 	public void RunningGameIsWatched()
 	{
 		Online();

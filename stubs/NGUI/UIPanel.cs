@@ -3,7 +3,14 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour {
 	public int depth;
-	public Vector2 clipOffset;
+	public delegate void OnClippingMoved(UIPanel panel);
+	// Called each time the clip offset is set, as NGUI calls it (a scroll view moving, a list laid out again).
+	public OnClippingMoved onClipMove;
+	Vector2 mClipOffset;
+	public Vector2 clipOffset {
+		get { return mClipOffset; }
+		set { mClipOffset = value; if (onClipMove != null) onClipMove(this); }
+	}
 	// Centre (x, y) and size (z, w) of the clipped region in local space; a zero size means the whole screen.
 	public Vector4 baseClipRegion;
 

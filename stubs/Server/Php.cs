@@ -199,7 +199,17 @@ internal partial class World
 
 	static readonly Dictionary<string, int> gemProducts = new Dictionary<string, int> { { "woc.one", 80 }, { "woc.two", 180 }, { "woc.five", 400 }, { "woc.ten", 1000 }, { "woc.twenty", 2500 } };
 
-	/// <summary>product=: a pack for 100 Shadow Crystals (booster: 10 random cards; deckNN, NN 1-10: a quest's deck),
+	// The booster's groups, as the game's offline booster (PurchasePack) holds them, and how many cards each gives:
+	// 10 common, 3 uncommon, 1 rare or epic, 1 hero.
+	static readonly int[][] boosterGroups = {
+		new[] { 22, 23, 26, 30, 41, 42, 43, 44, 45, 47, 48, 61, 63, 64, 65, 66, 67, 69, 70, 71, 72, 73, 74, 75, 76, 79, 80, 81, 82, 83, 86, 87, 88, 89,
+			90, 91, 92, 94, 95, 96, 97, 99, 100, 111, 112, 113, 114, 115, 116, 119, 122, 123, 124, 125, 127, 128, 129, 130, 131, 132, 133, 134, 135, 142, 151, 154, 155 },
+		new[] { 21, 29, 31, 32, 46, 49, 50, 62, 68, 77, 78, 84, 85, 93, 98, 117, 121, 126, 141 },
+		new[] { 40, 40, 157, 157, 157 },
+		new[] { 1, 2, 3, 4, 5, 6, 7, 8, 11, 12, 13, 15, 16, 17, 18, 19, 20 } };
+	static readonly int[] boosterCounts = { 10, 3, 1, 1 };
+
+	/// <summary>product=: a pack for 100 Shadow Crystals (booster: 15 cards drawn from its groups; deckNN, NN 1-10: a quest's deck),
 	/// answered with its cards. receipt=: a store receipt naming a gem product (after its last ':'), honoured once.</summary>
 	string Iap(Dictionary<string, string> f)
 	{
@@ -219,7 +229,7 @@ internal partial class World
 		int cost = 100, n;
 		if (product.EndsWith(".booster"))
 		{
-			pack = Enumerable.Range(0, 10).Select(i => RandomCard()).ToList();
+			pack = boosterGroups.SelectMany((g, i) => g.OrderBy(c => rnd.Next()).Take(boosterCounts[i])).ToList();
 		}
 		else if (product.Contains(".deck") && int.TryParse(product.Substring(product.LastIndexOf(".deck") + 5), out n) && n >= 1 && n <= 10)
 			pack = Deck(quests[(n - 1) % quests.Count]);
