@@ -265,9 +265,10 @@ public static class Scenes
 			// The other effects (sfx/ and the like) have no script: a blank object that shows nothing. The attacks
 			// remove themselves (DelayedDestroy) once the attack has waited for them, 2 seconds.
 			if (!path.StartsWith("sfx/") && !path.StartsWith("attacks/") && !effects.Contains(path)) return null;
-			make = () => Obj(path.Substring(path.IndexOf('/') + 1), null, typeof(MeshRenderer));
+			string name = path.Substring(path.IndexOf('/') + 1);
+			make = () => Obj(name, null, typeof(MeshRenderer));
 			if (path.StartsWith("attacks/"))
-				make = () => { GameObject a = Effect(path.Substring(8), typeof(DelayedDestroy)); a.GetComponent<DelayedDestroy>().timeUntilDestroy = 2; return a; };
+				make = () => { GameObject a = Effect(name, typeof(DelayedDestroy)); a.GetComponent<DelayedDestroy>().timeUntilDestroy = 2; return a; };
 		}
 		prefab = true;
 		using (Host.Asset())
