@@ -96,21 +96,29 @@ public class MultiplayerTest : TestCase
 	public void LobbyListsEveryGame()
 	{
 		Online();
-		string[] names = { "Bo", "Cy", "Di", "Ed" };
+		string[] names = { "Bo", "Cy", "Di", "Ed", "Fa" };
 		int first = 0;
+		Peer bo = null;
 		foreach (string name in names)
 		{
-			int mid = int.Parse(new Peer(name).Call("lobby", "a=create\np=\n")[1]);
-			first = first == 0 ? mid : first;
+			Peer peer = new Peer(name);
+			int mid = int.Parse(peer.Call("lobby", "a=create\np=\n")[1]);
+			if (first == 0) { first = mid; bo = peer; }
 		}
 		Lobby();
 		foreach (string name in names)
-			Assert.True(Play.Shows(name.ToUpper()), name);
-		// The oldest game, the last in the list, is joined with its own button.
-		Play.Click("btViewGame#4");
+			Assert.True(Play.Shows(name.ToUpper()) == (name != "Bo"), name);
+		// The four slots show the newest games; two drags up the list bring the oldest, joined with its own button.
+		Assert.True(Host.Drag("ItemMatch#4", "ItemMatch"));
+		Assert.True(Host.Drag("ItemMatch#4", "ItemMatch"));
+		// The first slot has gone to the end of the list, below the others, and shows it.
+		System.Collections.Generic.List<string> screen = Play.Screen();
+		Assert.AreEqual("BO", screen[screen.IndexOf("[btViewGame]") - 3]);
+		Play.Click("btViewGame");
 		Play.Wait(8);
 		Assert.AreEqual("Gameplay", Play.Scene());
 		Assert.AreEqual(first, GameManager.mid);
+		Assert.AreEqual("playing", bo.Ping(first)[1]);
 	}
 
 	[Test]
