@@ -128,7 +128,9 @@ public class DeckBuilderTest : TestCase
 		Play.Wait(1);
 		Play.Tap(Play.Tappable("woc021")[0]);
 		Assert.False(Play.Shows("ADD"));
-		Host.Drag(Play.Tappable("woc021")[0], "deck1");
+		// Dragged straight up to the deck's slot over it (a sideways drag scrolls the library).
+		string lib = Play.Tappable("woc021")[0];
+		Host.Drag(lib, lib.Replace("lib", "deck"));
 		Play.Wait(1);
 		Assert.AreEqual(0, Play.DeckCount());
 		Add("woc005");
