@@ -112,7 +112,7 @@ public class MultiplayerTest : TestCase
 		Assert.True(Host.Drag("ItemMatch#4", "ItemMatch"));
 		Assert.True(Host.Drag("ItemMatch#4", "ItemMatch"));
 		// The first slot has gone to the end of the list, below the others, and shows it.
-		System.Collections.Generic.List<string> screen = Play.Screen();
+		var screen = Play.Screen();
 		Assert.AreEqual("BO", screen[screen.IndexOf("[btViewGame]") - 3]);
 		Play.Click("btViewGame");
 		Play.Wait(8);
