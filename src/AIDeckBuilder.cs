@@ -1219,9 +1219,9 @@ public class AIDeckBuilder : MonoBehaviour
         {
             // A drop with z between -90 and -20 lands in the deck area, which sits at z -58. It is
             // added only if CheckCard allows the card.
-            if (this.lastPosition.z > -90f && this.lastPosition.z < -20f && this.CheckCard(cardNumber) == true)
+            if (this.lastPosition.z > -90f && this.lastPosition.z < -20f && (deckCards.Contains(card) == true || this.CheckCard(cardNumber) == true))
             {
-                if (deckCards.Count == 0 || cardNumber <= 20)
+                if ((deckCards.Count == 0 || cardNumber <= 20) && deckCards.Contains(card) == false)
                 {
                     ResetLibrary();
                 }

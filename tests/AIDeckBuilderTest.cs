@@ -80,4 +80,22 @@ public class AIDeckBuilderTest : TestCase
 		Assert.AreEqual("AIDeckBuilder", Play.Scene());
 		Assert.True(Play.Shows("30 cards"));
 	}
+
+	[Test]
+	public void HeroDroppedBackOnTheDeckStays()
+	{
+		StartAIDeckBuilder();
+		Play.Type("Tester");
+		Play.Click("Nishaven");
+		Play.Wait(4);
+		Play.Tap("Card 5");
+		Play.Click("ADD");
+		Play.Wait(1);
+		Host.Drag("Card 21", "Card 5");
+		Play.Wait(1);
+		// The deck's hero, dropped within the deck, goes back to its place and the deck stays.
+		Host.Drag("Card 5", "Card 21");
+		Play.Wait(1);
+		Assert.True(Play.Shows("2 cards"));
+	}
 }
