@@ -97,7 +97,10 @@ public class BlessAllyCard : SpecificCard
         {
             card.UpdateAttack();
             card.maxHealth -= 3;
-            card.Damage(3);
+            if (card.curHealth > card.maxHealth)
+            {
+                card.Damage(card.curHealth - card.maxHealth);
+            }
         }
 
         // The side is switched to the owner so the ally loop walks the owner's allies, even on the

@@ -219,6 +219,19 @@ public class MatchScreenTest : TestCase
 	}
 
 	[Test]
+	public void BlessingLeavesAWoundedAllyAlive()
+	{
+		GameModel.model = new GameModel();
+		WarriorCard ally = Put(49, 0), bless = new WarriorCard(120, 0);
+		bless.SetTarget(ally);
+		bless.OnCast();
+		ally.Damage(4);
+		ally.RemoveAttachCards();
+		// 3 of 7 keeps its 3 within the 4 left, then the blessing's parting +1.
+		Assert.AreEqual(4, ally.curHealth);
+	}
+
+	[Test]
 	public void Card37AbilityOfferedOnShadowEnergy()
 	{
 		GameModel.model = new GameModel();
