@@ -615,7 +615,7 @@ public class CardBase
         // The frame texture path is built from the frame, the numeric card type, and 2 for Bow or
         // 1 otherwise. For example, frame 1 with type value 2 and a sword attack gives
         // Frame/frame1_2_1. A missing texture keeps the current frame.
-        Texture tex = Resources.Load<Texture>(string.Format("Frame/frame{0}_{1}{2}", frame, (int)cardType, attackType == AttackTypeEnum.Bow ? 2: 1));
+        Texture tex = Resources.Load<Texture>(string.Format("Frame/frame{0}_{1}_{2}", frame, (int)cardType, attackType == AttackTypeEnum.Bow ? 2: 1));
         if (tex != null)
         {
             frameGameObj.GetComponent<Renderer>().material.mainTexture = tex;
