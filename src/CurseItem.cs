@@ -35,10 +35,14 @@ public class CurseItem : SpecificCard {
 		// Set before the recalculation so GetAttackValueChange already returns 0.
 		killed = true;
 		parent.StopEffect("sfx/CursePriest");
-		    for (int i = 0; i < GameModel.AlliesCount (); i++) {
-			WarriorCard c = GameModel.GetAlly (i);
+		// The side is switched to the owner so the enemy allies are the opposing ones, whoever's turn it is.
+		int tempSide = GameModel.CurSide ();
+		GameModel.SetCurSide (parent.ownerSide);
+		    for (int i = 0; i < GameModel.EnemyAlliesCount (); i++) {
+			WarriorCard c = GameModel.GetEnemyAlly (i);
 			c.UpdateAttack ();
 		}
+		GameModel.SetCurSide (tempSide);
 	}
 	
 	public override void OnSummoned (WarriorCard card)

@@ -232,6 +232,18 @@ public class MatchScreenTest : TestCase
 	}
 
 	[Test]
+	public void CurseItemLiftedOnItsOwnersTurn()
+	{
+		GameModel.model = new GameModel();
+		WarriorCard enemy = Put(30, 1), curse = new WarriorCard(100, 0);
+		GameModel.AddHand(curse);
+		GameModel.Cast(curse);
+		Assert.AreEqual(2, enemy.attack);
+		curse.Damage(99);
+		Assert.AreEqual(3, enemy.attack);
+	}
+
+	[Test]
 	public void Card37AbilityOfferedOnShadowEnergy()
 	{
 		GameModel.model = new GameModel();
