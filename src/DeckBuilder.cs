@@ -248,7 +248,7 @@ public class DeckBuilder : MonoBehaviour
                 iTween.MoveTo(dragCard.gameObject, iTween.Hash("position", item.transform.position, "time", 0.25f, "oncomplete", new Action(() =>
                 {
                     DragEnded();
-                    selectedCard.scrollView = tableLib.ScrollView;
+                    selectedCard.scrollView = tableDeck.ScrollView;
                     selectedCard.gameObject.SetActive(true);
                 })));
                 item.scrollView = tableDeck.ScrollView;
@@ -263,8 +263,8 @@ public class DeckBuilder : MonoBehaviour
                 iTween.MoveTo(dragCard.gameObject, iTween.Hash("position", item.transform.position, "time", 0.25f, "oncomplete", new Action(() =>
                 {
                     DragEnded();
-                    // The same ScrollView is restored in both branches, so a deck card that
-                    // returns from a failed drag also gets tableLib.ScrollView here.
+                    // A library card that returns from a failed drag gets tableLib.ScrollView
+                    // back here.
                     selectedCard.scrollView = tableLib.ScrollView;
                     selectedCard.gameObject.SetActive(true);
                 })));
