@@ -102,9 +102,7 @@ public class EventReward : MonoBehaviour {
 			// int.Parse throws on any part that is not an integer, which ends the coroutine before
 			// claimed changes.
 			List<int> lists = new List<string> (contents).ConvertAll<int> (int.Parse);
-			// Replacing the list drops any gold and gem entries added above, so a chest reward
-			// shows only cards.
-			lstItem = new List<TempCard> ();
+			// Cards are added after any gold and gem entries added above.
 			// Groups duplicate ids into one entry with a count: "3,5,3" gives card 3 with 2 and
 			// card 5 with 1, in first-seen order.
 			while (lists.Count > 0) {
@@ -136,9 +134,9 @@ public class EventReward : MonoBehaviour {
 			StartCoroutine (SpawnGem (chest, MenuManager.Instance.UpdateCoin));
 		} else if (chest.type == AwardType.gem) {
 			StartCoroutine (SpawnGem (chest, MenuManager.Instance.UpdateDiamond));
+		} else {
+			SpawnCard (chest);
 		}
-		// SpawnCard runs for gold and gem too, with cardId left at 0.
-		SpawnCard (chest);
 		lstItem.RemoveAt (0);
 	}
 

@@ -155,7 +155,13 @@ public class MenuTest : TestCase
 		// The merchant's crystals (PlayerPrefs, written again by the login refresh).
 		Assert.AreEqual(have + GameManager.gotAward.gem, GameManager.GetPlayerShadowCrystals());
 		Assert.AreEqual("EventReward", Play.Scene());
-		// The chest: a tap opens it and shows its card, the next ones go back to the world.
+		// The chest: a tap opens it and its gold flies to the header, the next shows the gems, then
+		// its card; the next ones go back to the world.
+		Play.Tap("EventReward");
+		Play.Wait(1);
+		Assert.AreEqual(0, Play.Tappable("woc").Count);
+		Play.Tap("EventReward");
+		Play.Wait(1);
 		Play.Tap("EventReward");
 		Play.Wait(1);
 		Assert.True(Play.Tappable("woc").Count > 0);
