@@ -9,4 +9,8 @@ public class FadeTexturePingPong : MonoBehaviour {
 	void Setup(){
 		sTween.fadeTo(gameObject, animationRate, 0, 0, sTween.EasingType.linear, sTween.LoopType.pingPong);
 	}
+	
+	void Start(){
+		Setup();
+	}
 }
