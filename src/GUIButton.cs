@@ -61,6 +61,12 @@ public class GUIButton : MonoBehaviour {
 			_isPopupAppear = false;
 		}
 	}
+
+	private void OnEnable() {
+		if(isPopup) {
+			_isPopupAppear = true;
+		}
+	}
 	
 	
 	/// <summary>
