@@ -60,6 +60,7 @@ public class GameController {
         if (isAttacking) {
             GameModel.target = card;
 
+            isAttacking = false;
             GameModel.Attack(GameModel.attacker, card);
         }
     }
