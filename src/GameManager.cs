@@ -885,6 +885,8 @@ public class GameManager : MonoBehaviour
 		
 		string postUrl = url + "/link_account.php?edata=" + WWW.EscapeURL(GameManager.aes_encrypt(formData));
 		
+		Instance.loginName = name;
+		
 		Instance.callbackObject = callback;
 		Instance.StartCoroutine(Instance._Login(postUrl));
 	}
@@ -895,7 +897,7 @@ public class GameManager : MonoBehaviour
 		
 		string md5PW = Md5Sum(Instance.player.password);
 	
-		string formData = "login=" + Instance.name + "\n";
+		string formData = "login=" + Instance.player.email + "\n";
 		formData += "md=" + md5PW + "\n";
 		formData += "v=" + GameManager.version + "\n";
 		
@@ -933,6 +935,8 @@ public class GameManager : MonoBehaviour
 
 		Debug.LogError(url + "/login.php");
 
+		Instance.loginName = Instance.player.email;
+
 		Instance.callbackObject = callback;
 		Instance.StartCoroutine(Instance._Login(postUrl));
 	}
@@ -946,6 +950,7 @@ public class GameManager : MonoBehaviour
 
 	private GameObject callbackObject = null;
 	private GameManager.CallbackFunction callbackFunction = null;
+	private string loginName = string.Empty;
 	
 	private IEnumerator _Login(string postUrl)
 	{
@@ -993,7 +998,7 @@ public class GameManager : MonoBehaviour
 			Debug.Log("*** " + message);
 			if (message.StartsWith("OK"))
 			{
-				player.email = this.name; // cache this info incase we need it for the Login refresh
+				player.email = loginName; // cache this info incase we need it for the Login refresh
 				
 				string[] arr = message.Split(new char[]{'\n'});
 				Debug.Log ("*** Login OK" + arr[1]);

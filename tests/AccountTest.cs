@@ -31,10 +31,11 @@ public class AccountTest : TestCase
 		Play.Click("Amber Rain");
 		Play.Wait(4);
 		Assert.AreEqual("WorldMap", Play.Scene());
-		// The session is refreshed every 5 minutes (login.php): the name created comes back.
+		// The session is refreshed every 5 minutes (login.php) with the account's login: the name created comes back.
 		GameManager.Instance.lastLogin = System.DateTime.Now.AddMinutes(-6);
 		Play.Wait(1);
 		Assert.AreEqual("Tester", GameManager.Instance.player.name);
+		Assert.AreEqual("tester@example.com", GameManager.Instance.player.email);
 		Play.Click("OK");
 		Play.Click("originButton(Clone)");
 		Assert.True(Play.Shows("Bounty: 50g"));
