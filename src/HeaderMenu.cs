@@ -479,14 +479,16 @@ public class HeaderMenu : MonoBehaviour
 				if(GUILayout.Button("OK"))
 				{
 					// The message is cleared before the callback runs, so a callback that shows a
-					// new message is not wiped out. The callback field is nulled after the call,
-					// which also removes any callback set inside it. isShowingMessage is never
-					// reset here.
+					// new message is not wiped out. The callback field is nulled before the call,
+					// so any callback set inside it is kept. isShowingMessage is reset before the
+					// call as well.
 					messageOK = string.Empty;
+					isShowingMessage = false;
 					if(callbackFunction != null)
 					{
-						callbackFunction();
+						CallbackFunction callback = callbackFunction;
 						callbackFunction = null;
+						callback();
 					}
 				}
 				
