@@ -306,7 +306,8 @@ public class Message : MonoBehaviour
     IEnumerator DeleteMessage(int index)
     {
         string formData = GameManager.GetFormData();
-        string[] arr = friendList[index].Split(new string[] { ";;;" }, StringSplitOptions.None);
+        string entry = friendList[index];
+        string[] arr = entry.Split(new string[] { ";;;" }, StringSplitOptions.None);
         formData += "id=" + arr[4] + "\n";
         formData += "action=Delete\n";
 
@@ -320,8 +321,12 @@ public class Message : MonoBehaviour
             string text = GameManager.aes_decrypt(www.text);
             if (text.ToUpper().StartsWith("OK"))
             {
-                friendList.RemoveAt(index);
-                checkList.RemoveAt(index);
+                int current = friendList.IndexOf(entry);
+                if (current >= 0)
+                {
+                    friendList.RemoveAt(current);
+                    checkList.RemoveAt(current);
+                }
             }
         }
     }
