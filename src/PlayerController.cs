@@ -36,10 +36,11 @@ public class PlayerController : GameController {
         // The camera button rect is registered before any early return, so it is always present.
         GameManager.buttons.Add(r);
         Rect r2 = new Rect(Screen.width - (115 * factor), Screen.height - (35 * factor), 115 * factor, 35 * factor);
+        Rect discardRect = new Rect(Screen.width - (104 * factor), (Screen.height - (70 * factor)) - (10 * factor), 93 * factor, 35 * factor);
         // "action" button (cast card / attack / ability)
         Rect r3 = new Rect((Screen.width - (160 * factor)) / 2, Screen.height - (50 * factor), 160 * factor, 46 * factor);
-        // At widths 480 and 960 the action button moves to the right edge, centred vertically.
-        if (Screen.width == 480 || Screen.width == 960) {
+        // At widths 480 and 960, and on short doubled screens, the action button moves to the right edge, centred vertically.
+        if (Screen.width == 480 || Screen.width == 960 || (factor == 2 && Screen.height < 768)) {
             r3 = new Rect(Screen.width - (156 * factor), (Screen.height - (46 * factor)) / 2, 160 * factor, 46 * factor);
         }
 
@@ -57,7 +58,7 @@ public class PlayerController : GameController {
         switch (gstate) {
             case GameModel.GameStateType.sacrifice:
                 if (card == null && !GraveyardListDisplay.isShowingGraveYard) {
-                    GameManager.buttons.Add(r2);
+                    GameManager.buttons.Add(discardRect);
                 }
                 if (card != null && !game.IsMoving(card) && GameModel.highlightedCards.Contains(card)) {
                     GameManager.buttons.Add(r3);
@@ -103,7 +104,7 @@ public class PlayerController : GameController {
                         firstX = firstX - ((160 * factor) / 2);
                     }
                     // change positions for non-stretched view
-                    if (Screen.width == 480 || Screen.width == 960) {
+                    if (Screen.width == 480 || Screen.width == 960 || (factor == 2 && Screen.height < 768)) {
                         firstX = Screen.width - (156 * factor);
                         secondX = firstX;
                         firstY = (Screen.height - (46 * factor)) / 2;
@@ -222,10 +223,16 @@ public class PlayerController : GameController {
                             attack = true;
                         }
                     }
-                    // Unlike Update, no cost check is made here, so the ability button can appear
-                    // when Update registered no rect for it.
+                    // As in Update, cards numbered 20 or below pay ability cost from their own
+                    // shadow energy; the rest pay from available mana.
                     if (card != null && !GameModel.HandContains(card) && card.CanUseAbility()) {
-                        canUse = true;
+                        if (card.cardNumber <= 20) {
+                            if (card.AbilityCost() <= card.shadowEnergy) {
+                                canUse = true;
+                            }
+                        } else if (card.AbilityCost() <= GameModel.availableMana) {
+                            canUse = true;
+                        }
                     }
                     if (canUse) {
                         if (hand || attack) {
