@@ -57,8 +57,6 @@ public class Playmat : MonoBehaviour {
 		bool isMaster = false;
 		if(side == 0 && !GameManager.mp.IsObserving)
 			isMaster = true;
-		if(GameManager.Instance.player.name == "qa_tester_account")
-			isMaster = true;
 
 		if(count == 7) { locX = locX7; locZ = locZ7; if(!isMaster) i = order7[i]; }
 		else if(count == 6) { locX = locX6; locZ = locZ6; if(!isMaster) i = order6[i]; }
@@ -106,8 +104,6 @@ public class Playmat : MonoBehaviour {
 		bool isMaster = false;
 		if(side == 0 && !GameManager.mp.IsObserving)
 			isMaster = true;
-		if(GameManager.Instance.player.name == "qa_tester_account")
-			isMaster = true;
 
 		if(count == 7) { rotY = rotY7; if(!isMaster) i = order7[i]; }
 		else if(count == 6) { rotY = rotY6; if(!isMaster) i = order6[i]; }
@@ -121,7 +117,7 @@ public class Playmat : MonoBehaviour {
 
         if(side == 0) {
             rot.y = rotY[i];
-            if(GameManager.mp.IsObserving && GameManager.Instance.player.name != "qa_tester_account") {
+            if(GameManager.mp.IsObserving) {
                 rot.y += 180;
                 rot.x = 180;
             }
@@ -129,7 +125,7 @@ public class Playmat : MonoBehaviour {
         else {
             rot.y = -rotY[i] + 180;
             rot.x = 180;
-            if(GameModel.CanEnemyViewEnemyHand() || GameManager.Instance.player.name == "qa_tester_account") {
+            if(GameModel.CanEnemyViewEnemyHand()) {
                 rot.x = 0;
                 rot.y = -rotY[i];
             }
@@ -212,8 +208,8 @@ public class Playmat : MonoBehaviour {
 
         
         int playerSide = GameModel.CurSide();
-        int count = GameModel.DeckCount();
         GameModel.SetCurSide(0);
+        int count = GameModel.DeckCount();
         
         bool isTop = false;
         if(side == 0 && i == count - 1 && GameModel.CanViewTopCard())
@@ -230,8 +226,8 @@ public class Playmat : MonoBehaviour {
     public static Vector3 DeckRotation(int side, int i) {
         bool isTop = false;
         int playerSide = GameModel.CurSide();
-        int count = GameModel.DeckCount();
         GameModel.SetCurSide(0);
+        int count = GameModel.DeckCount();
         
         if(side == 0 && i == count - 1 && GameModel.CanViewTopCard())
             isTop = true;
