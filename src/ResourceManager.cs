@@ -32,7 +32,10 @@ public class ResourceManager
 	}
 
 	public static GameObject Load(string path) {
-		return Object.Instantiate(Load<Object>(path)) as GameObject;
+		Object asset = Load<Object>(path);
+		if (asset == null)
+			return null;
+		return Object.Instantiate(asset) as GameObject;
 	}
 
 	/// <summary>
