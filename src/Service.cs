@@ -79,6 +79,7 @@ public abstract class Service : IDisposable
             else
             {
                 Debug.Log("ERROR: " + www.error);
+                MessageBox.Show(MessageBox.MessageType.OK, "SERVER ERROR", www.error);
             }
         }
     }
@@ -179,7 +180,7 @@ public abstract class Service<M> : Service where M : class, new()
         try
         {
             textAsset = Resources.Load<TextAsset>(jsonString);
-            var csv = textAsset.text.Replace("\r", "").Split(new string[] { "\n" }, StringSplitOptions.None);
+            var csv = textAsset.text.Replace("\r", "").Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
             var header = csv[0].Split(new string[] { "," }, StringSplitOptions.None);
             IList<object> objs = new List<object>();
             for (var i = 1; i < csv.Length; i++)
