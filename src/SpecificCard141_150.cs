@@ -682,7 +682,7 @@ public class RecycleSpell : SpecificCard
             return false;
         }
 
-        return targets.Count > 0;
+        return GetTargets().Count > 0;
     }
     
     /// <summary>
