@@ -269,13 +269,15 @@ public class TableCard : EndlessContent
         int direction = from > to ? 1 : -1;
         int distance = Mathf.Abs(from - to);
 
-        // Moves two items per frame, so an odd distance leaves the last item unscrolled, e.g. from
-        // 0 to 5 moves 4 items over 2 frames.
+        // Moves two items per frame, and a final single-item step covers an odd distance, e.g. from
+        // 0 to 5 moves 4 items over 2 frames and then 1 more.
         for (var i = 0; i < distance / 2; i++)
         {
             ScrollView.MoveRelative(new Vector3(direction * itemSize * 2, 0, 0));
             yield return new WaitForEndOfFrame();
         }
+        if (distance % 2 == 1)
+            ScrollView.MoveRelative(new Vector3(direction * itemSize, 0, 0));
 
         if (onComplete != null) onComplete();
     }
@@ -379,6 +381,7 @@ public class TableCard : EndlessContent
                 yield return new WaitForEndOfFrame();
             }
             WrapContent();
+            if (callBack != null) callBack();
         }
     }
 
