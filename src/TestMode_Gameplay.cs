@@ -17,15 +17,15 @@ partial class TestMode_Gameplay : MonoBehaviour
     float buttonWidth = 250;
 
     /// <summary>
-    /// Screen.height is read once, when the field is initialised, so a later resize does not change
+    /// Screen.height is read once, in Start, so a later resize does not change
     /// these sizes.
     /// </summary>
-    float buttonHeight = Screen.height * 0.045f;
+    float buttonHeight;
 
     /// <summary>
     /// Each row step is the button height plus 2 pixels of gap.
     /// </summary>
-    float paddingLine = Screen.height * 0.045f + 2;
+    float paddingLine;
 
     float lableExpanWidth = 10;
 
@@ -49,7 +49,8 @@ partial class TestMode_Gameplay : MonoBehaviour
 
     private void Start()
     {
-
+        buttonHeight = Screen.height * 0.045f;
+        paddingLine = Screen.height * 0.045f + 2;
     }
 
     void OnGUI()
