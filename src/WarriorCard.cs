@@ -991,10 +991,9 @@ public class WarriorCard : CardBase
 		
 		// Fire Wall Armor (176) reduces damage to allies outside of combat by 2
 		WarriorCard armor = GameModel.GetArmor(GameModel.GetHero());
-		// Example: 1 damage minus 2 gives -1, which is still positive-or-negative in sign here;
-		// only in _DoDamage does it become 0, so this armor never turns damage into healing.
-		if (armor!=null && armor.cardNumber==176 && cardType==CardTypeEnum.Ally && !GameModel.doingAttackAnimation)
-			damage = damage - 2;
+		// Example: 1 damage minus 2 is floored at 0, so this armor never turns damage into healing.
+		if (armor!=null && armor.cardNumber==176 && cardType==CardTypeEnum.Ally && !GameModel.doingAttackAnimation && damage>0)
+			damage = Mathf.Max(damage - 2, 0);
 		
 		// Divine armour (180) prevents damage to heroes outside of combat
 		if (armor!=null && armor.cardNumber==180 && cardType==CardTypeEnum.Hero && !GameModel.doingAttackAnimation)
