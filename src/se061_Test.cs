@@ -60,7 +60,7 @@ public class se061_Test : TestCase{
 		testCard.OnCast();
 		GameModel.SetCurSide(1);
 		Assert.AreEqual(1, GameModel.GetAttackTargets(false).Count);
-		WarriorCard warriorCard1 = new WarriorCard(26, 1);
+		WarriorCard warriorCard1 = new WarriorCard(26, 0);
 		GameModel.AddAlly(warriorCard1);
 		// An ally added after the cast is also protected, so the count stays at one.
 		Assert.AreEqual(1, GameModel.GetAttackTargets(false).Count);
