@@ -42,10 +42,12 @@ public class se172_Test : TestCase
         Assert.True(testCard.cardType == CardTypeEnum.Armor);
         Assert.AreEqual(3, enemyCard.attack);
         Assert.AreEqual(30, heroCard.curHealth);
+        int attackDealt = enemyCard.attack;
+        int durability = testCard.durability;
         GameModel.Attack(enemyCard, heroCard);
         // Armour takes its durability off the hit, and the attacker loses 1 attack afterwards, 3
         // -> 2.
-        Assert.AreEqual(heroCard.maxHealth - (enemyCard.attack - testCard.durability), heroCard.curHealth);
+        Assert.AreEqual(heroCard.maxHealth - (attackDealt - durability), heroCard.curHealth);
         Assert.AreEqual(2, enemyCard.attack);
     }
 }
