@@ -1,4 +1,4 @@
-// The AI's deck builder (issue 7): opened as the code opens it (GameManager.GetAIDeck), a deck of 30 built and played against.
+// The AI's deck builder: opened as the code opens it (GameManager.GetAIDeck), a deck of 30 built and played against.
 using System.Collections.Generic;
 using SharpUnit;
 using UnityEngine;

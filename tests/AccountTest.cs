@@ -1,4 +1,4 @@
-// The online account (issue "The game server stand-in, and the online account"): register and log in, create the
+// The online account: register and log in, create the
 // player, an online quest played to a result reported to the server, the deck saved online.
 using System.Collections.Generic;
 using SharpUnit;

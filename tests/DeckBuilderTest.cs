@@ -1,4 +1,4 @@
-// Deck building (issue 7): the player's deck builder (drag, ADD, SAVE, LOAD, the rules) and the AI's deck builder.
+// Deck building: the player's deck builder (drag, ADD, SAVE, LOAD, the rules) and the AI's deck builder.
 using System.Linq;
 using SharpUnit;
 using UnityEngine;

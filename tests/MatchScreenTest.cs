@@ -1,4 +1,4 @@
-// The match screen (issue "The match screen in full"): camera views, graveyard browser, phase banner,
+// The match screen: camera views, graveyard browser, phase banner,
 // test-mode overlay, the AI opponent, and the rule and AI slips mended on their paths.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Menus and side screens (issue "Menus and side screens"): options and sound, status, account, news, mail and
+// Menus and side screens: options and sound, status, account, news, mail and
 // the tower event's award, through the header menu and the example's scenes.
 using SharpUnit;
 using UnityEngine;

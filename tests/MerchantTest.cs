@@ -1,4 +1,4 @@
-// The merchant (issue 5): buy and sell cards, packs bought and opened, card frames and the auction, through the
+// The merchant: buy and sell cards, packs bought and opened, card frames and the auction, through the
 // Merchant scene as the example joins it, online with the server stand-in in-process.
 using System.Linq;
 using SharpUnit;

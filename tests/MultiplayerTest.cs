@@ -1,4 +1,4 @@
-// Multiplayer (issue "Multiplayer"): the lobby, an online match between two players, chat and the friends calls.
+// Multiplayer: the lobby, an online match between two players, chat and the friends calls.
 // The client under test is the game as the example joins it; the second player is played through the server
 // protocol, with the requests the client makes (GameManager.aes_encrypt of the same form lines).
 using System.Linq;

@@ -1,4 +1,4 @@
-// The start (issue "The start"): a new player offline builds a deck, takes a quest and plays the match
+// The start: a new player offline builds a deck, takes a quest and plays the match
 // against the AI to a result, through the example's scenes.
 using System.Linq;
 using SharpUnit;
