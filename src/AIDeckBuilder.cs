@@ -45,7 +45,7 @@ public class AIDeckBuilder : MonoBehaviour
     /// Set once a drag has really moved the card. OnMouseUp then treats the release as a drop
     /// rather than a tap.
     /// </summary>
-    private bool isDrugged = false;
+    private bool isDragged = false;
 
     private bool initialized = false;
 
@@ -830,7 +830,7 @@ public class AIDeckBuilder : MonoBehaviour
         }
 
         // Hides the deck controls while a card is shown, dragged or still tweening.
-        if (blockedInput == true || isDrugged == true || sTween.IsMoving(this.clickedLastCard) == true)
+        if (blockedInput == true || isDragged == true || sTween.IsMoving(this.clickedLastCard) == true)
         {
             return;
         }
@@ -1095,7 +1095,7 @@ public class AIDeckBuilder : MonoBehaviour
             return;
         }
 
-        if (this.blockedInput == false && isDrugged == false && deckCards.IndexOf(card) >= 0)
+        if (this.blockedInput == false && isDragged == false && deckCards.IndexOf(card) >= 0)
         {
             currentDeck = deckCards.IndexOf(card);
             ScrollDeck();
@@ -1126,7 +1126,7 @@ public class AIDeckBuilder : MonoBehaviour
         }
 
         // Every press starts as a tap until OnMouseDrag sees movement.
-        this.isDrugged = false;
+        this.isDragged = false;
     }
 
     public void OnMouseDrag(GameObject card)
@@ -1151,19 +1151,19 @@ public class AIDeckBuilder : MonoBehaviour
             // A drag that has not changed x or z still counts as a tap.
             if (this.lastPosition.x == this.firstPosition.x || this.lastPosition.z == this.firstPosition.z)
             {
-                this.isDrugged = false;
+                this.isDragged = false;
                 return;
             }
         }
 
-        this.isDrugged = true;
+        this.isDragged = true;
     }
 
     public void OnMouseUp(GameObject card)
     {
         int cardNumber = card.gameObject.GetComponent<BasicCard>().cardNumber;
 
-        if (this.blockedInput == false && this.isDrugged == false)
+        if (this.blockedInput == false && this.isDragged == false)
         {
             if (sTween.IsMoving(card) == false)
             {
@@ -1215,7 +1215,7 @@ public class AIDeckBuilder : MonoBehaviour
                 blockedInput = false;
             }
         }
-        else if (this.blockedInput == false && this.isDrugged == true)
+        else if (this.blockedInput == false && this.isDragged == true)
         {
             // A drop with z between -90 and -20 lands in the deck area, which sits at z -58. It is
             // added only if CheckCard allows the card.
@@ -1324,7 +1324,7 @@ public class AIDeckBuilder : MonoBehaviour
             }
         }
 
-        this.isDrugged = false;
+        this.isDragged = false;
     }
 
     public void OnSwipeLeft(float y)

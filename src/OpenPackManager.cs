@@ -32,7 +32,7 @@ public class OpenPackManager : ShopManager {
 		{
 			Object.Destroy( cards[i] );
 		}
-		isDrugged = false;
+		isDragged = false;
 		blockedInput = false;
 		clickedLastCard = null;	
 		cards.Clear();
@@ -203,7 +203,7 @@ public class OpenPackManager : ShopManager {
 	/// </summary>
 	public override void OnMouseUp( GameObject card )
 	{
-		if(  blockedInput == false && isDrugged == false )
+		if(  blockedInput == false && isDragged == false )
 		{
 			if( sTween.IsMoving( card ) == false )
 			{				
@@ -241,11 +241,11 @@ public class OpenPackManager : ShopManager {
 				blockedInput = false;
 			}
 		}
-		else if( blockedInput == false && isDrugged == true )
+		else if( blockedInput == false && isDragged == true )
 		{
 			sTween.moveTo( card, 0.5f, 0, firstPosition );
 		}
-		isDrugged = false;
+		isDragged = false;
 	}
 	
 	public override void Play( bool isPlay )

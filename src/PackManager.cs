@@ -242,7 +242,7 @@ public class PackManager : ShopManager
         if(MenuManager.Instance.IsShowing)
             return;
 
-        if (!blockedInput && !isDrugged && !StoreKitManager.IsShowing)
+        if (!blockedInput && !isDragged && !StoreKitManager.IsShowing)
         {
             if (!sTween.IsMoving(card))
             {
@@ -271,9 +271,9 @@ public class PackManager : ShopManager
                 blockedInput = false;
             }
         }
-        else if (!blockedInput && isDrugged)
+        else if (!blockedInput && isDragged)
             sTween.moveTo(card, 0.5f, 0.0f, firstPosition);
-        isDrugged = false;
+        isDragged = false;
     }
 
     public override void OnSwipeLeft(float y)

@@ -94,7 +94,7 @@ public class SellManager : ShopManager
 
     private void DrawButtons()
     {   
-        if (blockedInput || isDrugged || sTween.IsMoving(clickedLastCard))
+        if (blockedInput || isDragged || sTween.IsMoving(clickedLastCard))
             return;
 
         int scale = 1;

@@ -20,7 +20,7 @@ public class ShopManager
     #endregion
 
     protected bool blockedInput = false;
-    protected bool isDrugged = false;
+    protected bool isDragged = false;
 
     #region GUI
 
@@ -119,7 +119,7 @@ public class ShopManager
         if(MenuManager.Instance.IsShowing)
             return;
         
-        if(!blockedInput && !isDrugged)
+        if(!blockedInput && !isDragged)
         {
             if (!sTween.IsMoving(card))
             {
@@ -140,9 +140,9 @@ public class ShopManager
                 blockedInput = false;
             }
         }
-        else if(!blockedInput && isDrugged)
+        else if(!blockedInput && isDragged)
             sTween.moveTo(card, 0.5f, 0.0f, firstPosition);
-        isDrugged = false;        
+        isDragged = false;        
     }
 
     public virtual void OnSwipeLeft(float y)
