@@ -50,7 +50,7 @@ partial class TestMode_Gameplay : MonoBehaviour
     private void Start()
     {
         buttonHeight = Screen.height * 0.045f;
-        paddingLine = Screen.height * 0.045f + 2;
+        paddingLine = buttonHeight + 2;
     }
 
     void OnGUI()
