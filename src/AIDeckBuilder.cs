@@ -730,9 +730,7 @@ public class AIDeckBuilder : MonoBehaviour
                             else
                             {
                                 // The library is flattened back into a list of card numbers, the
-                                // removed card is added back, and the list is rebuilt.
-                                // BuildLibrary resets the page to 0, but DrawCards below uses
-                                // currentPage after that reset.
+                                // removed card is added back, and the list is rebuilt on the same page.
                                 List<int> newList = new List<int>();
 
                                 for (int n = 0; n < library.Count; n++)
@@ -743,7 +741,9 @@ public class AIDeckBuilder : MonoBehaviour
 
                                 newList.Add(cardNumber);
 
+                                int page = this.currentPage;
                                 BuildLibrary(newList);
+                                this.currentPage = Mathf.Min(page, this.maxPage);
                                 deck.Remove(cardNumber);
                             }
 
@@ -909,6 +909,7 @@ public class AIDeckBuilder : MonoBehaviour
                     blockedInput = true;
                     GameManager.qid = 999;//qid AI
                     GameManager.mid = 0;
+                    GameManager.selectedBoss = null;
                     GameManager.mp.History = string.Empty;
                     GameManager.mp.TurnIndex = 0;
                     GameManager.mp.IsObserving = false;
@@ -1307,7 +1308,9 @@ public class AIDeckBuilder : MonoBehaviour
 
                         newList.Add(cardNumber);
 
+                        int page = this.currentPage;
                         BuildLibrary(newList);
+                        this.currentPage = Mathf.Min(page, this.maxPage);
                         deck.Remove(cardNumber);
                     }
                     DrawDeck(true);

@@ -34,7 +34,7 @@ public class BowEnhancementAttachment : SpecificCard
 	{
 		targets.Clear();
 		MoveCardOutOfTheWay();
-		CameraControl.MoveCamera(CameraControl.CameraPosition.Player);
+		MoveCameraToPlayer();
 	}
 
 	/// <summary>

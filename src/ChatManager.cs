@@ -59,10 +59,10 @@ public class ChatManager : MonoBehaviour {
 	void Update () {
 
         timeCount += Time.deltaTime;
-        // timeCount is never reset, so after 2 seconds the list is rebuilt from the shared chat
-        // every frame.
+        // Every 2 seconds the list is rebuilt from the shared chat.
         if (timeCount >= 2)
         {
+            timeCount = 0;
             textList.Clear();
             for (int i = 0; i < GameManager.mp.ChatText.Count; i++)
             {

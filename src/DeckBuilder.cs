@@ -489,6 +489,8 @@ public class DeckBuilder : MonoBehaviour
         if (temp != null && temp.count >= 4)
         {
             HeaderMenu.ShowNotification("Sorry, your deck can only contain 4 of the same card.");
+            obj.scrollView = tableLib.ScrollView;
+            obj.gameObject.SetActive(true);
             if (canDrag == 1)
             {
                 MoveTo(dragCard, firstPosition, 0.25f, () =>
@@ -520,6 +522,7 @@ public class DeckBuilder : MonoBehaviour
             DrawDeck(true);
             DrawLib(0);
             DragEnded();
+            BlockInput.Hide();
         }
         lblDeck.text = GenList(deckCards).Count.ToString();
         lblLib.text = GenList(libCards).Count.ToString();

@@ -1052,8 +1052,9 @@ public class GameManager : MonoBehaviour
 				}
 				
 				player.StoreData(arr);
-				// The header, once it is up, shows the refreshed gold and gems.
-				if (GameObject.Find("Menu") != null)
+				// The header, once it is up, shows the refreshed gold and gems; on the tower chest its
+				// flying gold and gems bring the header there.
+				if (GameObject.Find("Menu") != null && nextSceneName != "EventReward")
 					MenuManager.Instance.UpdateUserInfo(player);
 				
 				latestVersion = arr[12];
@@ -2003,6 +2004,7 @@ public class GameManager : MonoBehaviour
 				if (int.TryParse(arr[1],out tmpInt))
 				{
 					QuestId = 0;
+					selectedBoss = null;
 					mid = tmpInt;
 					
 					CurrentMatch.IsObserving = false;
@@ -2061,6 +2063,7 @@ public class GameManager : MonoBehaviour
 				if (int.TryParse(arr[1],out tmpInt))
 				{
 					QuestId = 0;
+					selectedBoss = null;
 					mid = tmpInt;
 					
 					CurrentMatch.IsObserving = false;
@@ -2121,6 +2124,7 @@ public class GameManager : MonoBehaviour
 			if (message.StartsWith("OK"))
 			{
 				QuestId = 0;
+				selectedBoss = null;
 				mid = mpGames[gameIndex].id;
 				
 				CurrentMatch.IsObserving = true;

@@ -906,7 +906,9 @@ public class Gameplay : MonoBehaviour, ICardEvent {
 					}
 				}
 				else {
-					if( GUI.Button( rect, "Quit " + secsLeft ) ) {
+					if( GUI.Button( rect, "Quit " + secsLeft ) && !exiting ) {
+						exiting = true;
+						GameManager.LoadScene("Defeat" );
 					}
 				}
 			}

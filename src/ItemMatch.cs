@@ -34,10 +34,11 @@ public class ItemMatch : UIDragScrollView {
 
 
 		// Textures load even for an empty or "0" hero; names and ratings below are set only for
-		// real heroes and otherwise keep what an earlier SetData left.
+		// real heroes and otherwise stay empty.
 		avatar1.mainTexture = Resources.Load<Texture>(string.Format("Chara/Hero/icon ({0})",data.hero1));
 		avatar2.mainTexture = Resources.Load<Texture>(string.Format("Chara/Hero/icon ({0})",data.hero2));
 
+		lblName1.text = lblRate1.text = lblName2.text = lblRate2.text = string.Empty;
 		if(data.hero1 != string.Empty && data.hero1 != "0") {
 			lblName1.text = data.player1.ToUpper();
 			lblRate1.text = string.Format("RATING: {0}",data.rating1);

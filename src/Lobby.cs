@@ -63,8 +63,6 @@ public class Lobby : MonoBehaviour
 			RequestList(string.Empty);
 		};
 
-		// The text typed in the popup is not kept in searchString, so the timed refresh uses the
-		// empty name.
 		btSearch.onClick = () => {
 			searchString = string.Empty;
 			PopupSearch.Show(MenuManager.Instance.transform, (string input)=>{
@@ -99,6 +97,7 @@ public class Lobby : MonoBehaviour
 
 	void RequestList(string name)
 	{
+		searchString = name;
 		GameManager.LobbyList(name, ChalengeMode == ChalengeType.rated ? "1" : "0", RefreshList);
 	}
 

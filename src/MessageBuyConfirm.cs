@@ -48,7 +48,7 @@ public class MessageBuyConfirm : MonoBehaviour {
 		else {
 			lblGo.text = words[0];
 			icon.spriteName = words[1];
-			if(GameManager.Instance.player.gold < int.Parse(words[0]))
+			if(GameManager.Instance.player.crystals < int.Parse(words[0]))
 				lblGo.color = Color.red;
 		}
 	}

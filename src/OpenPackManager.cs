@@ -16,10 +16,6 @@ public class OpenPackManager : ShopManager {
 		btNext = next;
 		btPrev.onClick = OnFlickPrev;
 		btNext.onClick = OnFlickNext;
-		// Arrow visibility comes from base values at construction time; DrawCards runs only later
-		// in Play(true).
-		btPrev.gameObject.SetActive( currentPage > 0 );
-		btNext.gameObject.SetActive( currentPage < maxPage-1 );
 	}
 	
 	/// <summary>
@@ -79,6 +75,8 @@ public class OpenPackManager : ShopManager {
 			// also gives 2, the second one empty.
 			maxPage = Merchant.openPackCards.Count / cardPerPage + 1;
 		}
+		btPrev.gameObject.SetActive( currentPage > 0 );
+		btNext.gameObject.SetActive( currentPage < maxPage-1 );
 	}
 	
 	void DrawButtons()

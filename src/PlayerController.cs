@@ -134,6 +134,7 @@ public class PlayerController : GameController {
             case GameModel.GameStateType.target:
                 if (card == null) {
                     GameManager.buttons.Add(r2);
+                    GameManager.buttons.Add(discardRect);
                 }
                 if (card != null && !game.IsMoving(card) && GameModel.highlightedCards.Contains(card)) {
                     GameManager.buttons.Add(r3);

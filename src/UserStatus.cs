@@ -66,9 +66,9 @@ public class UserStatus : MonoBehaviour
 		lblLevel.text = "Level: " + user.level;
 		lblScore.text = "Rating: " + user.rating;
 		lblGold.text = "Gold: " + user.gold + " Crystals: " + user.crystals;
-		// Deck entries below 20 are treated as hero cards. Find returns 0 when none matches, and
+		// Deck entries up to 20 are hero cards. Find returns 0 when none matches, and
 		// the check below then leaves the avatar unchanged.
-		int targetCard = GameManager.GetPlayerDeck().Find( o => (o<20));
+		int targetCard = GameManager.GetPlayerDeck().Find( o => (o<=20));
 		if (targetCard > 0)
 		{
 			avatar.mainTexture = Resources.Load<Texture>(string.Format("GUI/hero{0}", targetCard));

@@ -676,7 +676,7 @@ public class WarriorCard : CardBase
 				GameModel.RemoveGraveyard(this);
 				GameModel.AddAlly(this);
 				
-				if (GameModel.CurSide()!=ownerSide)
+				if (activeSide!=ownerSide)
 				{
 					SetExhausted(false); // remove any visual knockouts...
 				}

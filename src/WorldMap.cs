@@ -147,6 +147,8 @@ public class WorldMap : MonoBehaviour {
             // mid is reset to 0 whenever a quest battle is picked.
             GameManager.qid = quest.id;
             GameManager.mid = 0;
+            GameManager.mp.IsObserving = false;
+            GameManager.selectedBoss = null;
             GameManager.SetEnemyDeck(quest.GetDeck());
             showInfo = true;
             if (GameManager.isOffline) {

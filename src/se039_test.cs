@@ -53,6 +53,21 @@ public class se039_Test : TestCase
 	}
 
 	[Test]
+	public void AllyBroughtBackOnTheOpponentsTurnIsReady()
+	{
+		GameModel.AddAlly(testCard);
+		WarriorCard ally = new WarriorCard(21);
+		GameModel.AddAlly(ally);
+		GameModel.SetCurSide(1);
+		ally.Damage(99);
+		ally.Update(3.0f);
+		testCard.Update(3.0f);
+
+		Assert.True(GameModel.AlliesContains(ally));
+		Assert.False(ally.isExhausted);
+	}
+
+	[Test]
 	public void TestMultipleCopies()
 	{
 		GameModel.AddAlly(testCard);

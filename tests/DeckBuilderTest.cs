@@ -134,10 +134,13 @@ public class DeckBuilderTest : TestCase
 		Play.Wait(1);
 		Assert.AreEqual(0, Play.DeckCount());
 		Add("woc005");
+		Assert.Null(GameObject.Find("BlockInput(Clone)"));
 		for (int i = 0; i < 5; i++)
 			Add("woc021");
 		Assert.AreEqual(5, Play.DeckCount());
 		Assert.True(Play.Shows("only contain 4 of the same card"));
+		// The refused copy, the library's last, stays in the library.
+		Assert.True(Play.Tappable("woc021").Any(n => n.StartsWith("lib")));
 	}
 
 	[Test]

@@ -9,14 +9,14 @@ public class MenuTest : TestCase
 	public override void TearDown() { Play.Stop(); }
 
 	/// <summary>Logs in online (the first call starts the server); a new player takes that name and hero.</summary>
-	static void Login(string email, string name = null)
+	static void Login(string email, string name = null, string hero = "Amber Rain")
 	{
 		if (Play.server == null) Play.Start("Splash", true);
 		else { Scenes.Start("Splash"); Play.Wait(1); }
 		Play.Login(email, "secret");
 		if (name == null) return;
 		Play.Type(name);
-		Play.Click("Amber Rain");
+		Play.Click(hero);
 		Play.Wait(3);
 		Assert.AreEqual("WorldMap", Play.Scene());
 		Play.Click("OK");
@@ -76,10 +76,10 @@ public class MenuTest : TestCase
 	[Test]
 	public void StatusReopens()
 	{
-		Play.NewPlayerOffline("Nishaven");
-		Play.Click("OK");
+		Login("zed@mail.test", "Zed", "Zaladar");
 		Open("btStatus");
 		Assert.True(Play.Shows("Gold: 520 Crystals: 90"));
+		Assert.AreEqual("hero20", GameObject.Find("UserStatus").transform.Find("avatar").GetComponent<UITexture>().mainTexture.name);
 		Play.Click("btClose");
 		Assert.False(Play.Shows("Gold: 520"));
 		Play.Click("btStatus");
@@ -169,12 +169,18 @@ public class MenuTest : TestCase
 		Play.Tap("EventReward");
 		Play.Wait(2);
 		Assert.AreEqual("WorldMap", Play.Scene());
+		// The chest's gold brought the header to the account's.
+		Assert.AreEqual(GameManager.Instance.player.gold.ToString(), GameObject.Find("lblCoin").GetComponent<UILabel>().text);
 		SceneManager.LoadScene("Victory");
 		Play.Wait(2);
 		Assert.True(Play.Shows("You have claimed this award already."));
 		// Boss 1 is defeated; boss 2 opens its match.
 		Play.Click("btWorld");
 		Play.Wait(3);
+		// A quest of the map is not the boss's match.
+		Play.Click("originButton(Clone)");
+		Assert.Null(GameManager.selectedBoss);
+		Play.Click("CANCEL");
 		Play.Click("btOpen");
 		Play.Wait(2);
 		Assert.True(Play.Shows("Defeated"));

@@ -124,6 +124,8 @@ public class MerchantTest : TestCase
 		Play.Wait(1);
 		Assert.AreEqual(70, Game.player.crystals);
 		Assert.AreEqual(PurchasePack.Instance.get_cards("deck01").Split(',').Length, global::Merchant.openPackCards.Count);
+		// More than a page of 21: the next page's arrow shows.
+		Assert.True(GameObject.Find("btNext") != null, "no Next arrow");
 		Assert.True(global::Merchant.openPackCards.All(GameManager.GetPlayerLibrary().Contains));
 	}
 

@@ -108,6 +108,15 @@ public class MultiplayerTest : TestCase
 		Lobby();
 		foreach (string name in names)
 			Assert.True(Play.Shows(name.ToUpper()) == (name != "Bo"), name);
+		// A search is repeated by the timed refresh; btRefresh lists every game again.
+		Play.Click("btSearch");
+		Play.Click("input");
+		Play.Type("Cy");
+		Play.Click("btSearch");
+		Play.Wait(31);
+		Assert.True(Play.Shows("CY") && !Play.Shows("DI"));
+		Play.Click("btRefresh");
+		Play.Wait(1);
 		// The four slots show the newest games; two drags up the list bring the oldest, joined with its own button.
 		Assert.True(Host.Drag("ItemMatch#4", "ItemMatch"));
 		Assert.True(Host.Drag("ItemMatch#4", "ItemMatch"));
@@ -138,6 +147,15 @@ public class MultiplayerTest : TestCase
 		// Cy (the other side, first in game 1) sacrificed a card and ended the turn: now Bo's turn.
 		Assert.AreEqual(0, GameModel.CurSide());
 		Assert.AreEqual(1, GameModel.EnemyResourcesCount());
+		// Back on the map, a quest is the player's own match.
+		Play.Click("btMenu");
+		Play.Click("btWorld");
+		Play.Wait(3);
+		Play.Click("originButton(Clone)");
+		Play.Click("ACCEPT");
+		Play.Wait(4);
+		Assert.AreEqual("Gameplay", Play.Scene());
+		Assert.False(GameManager.mp.IsObserving);
 	}
 
 	[Test]
