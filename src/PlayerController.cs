@@ -134,7 +134,9 @@ public class PlayerController : GameController {
             case GameModel.GameStateType.target:
                 if (card == null) {
                     GameManager.buttons.Add(r2);
-                    GameManager.buttons.Add(discardRect);
+                    if (GameModel.isMultipleTargets && GameModel.targetsPicked > 0) {
+                        GameManager.buttons.Add(discardRect);
+                    }
                 }
                 if (card != null && !game.IsMoving(card) && GameModel.highlightedCards.Contains(card)) {
                     GameManager.buttons.Add(r3);
