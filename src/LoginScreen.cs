@@ -69,7 +69,6 @@ public class LoginScreen : MonoBehaviour {
             if (cur < latest) {
                 showNewVersion = true;
             } else {
-                switchingScene = true;
 				if (GameManager.GetPlayerLibrary().Count == 0) {
 					int percent = (int)(100 * Application.GetStreamProgressForLevel("Choose"));
 					if (percent < 100 && percent != 0) {
@@ -84,6 +83,7 @@ public class LoginScreen : MonoBehaviour {
 					}
 				}
 				else {
+					switchingScene = true;
 					GameManager.LoadScene("Loading");
 				}
 			}

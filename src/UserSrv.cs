@@ -37,9 +37,7 @@ public class UserSrv : Service {
 
 
     public void UpdateEmail(string email, string pw, Action<string> success) {
-        // Email and hashed password are put into the path unescaped, so characters like "/" in the
-        // email change the path segments.
-        string url = string.Format("/user/update_email/{0}/{1}/{2}", email, GameManager.Md5Sum(pw), GameManager.Instance.player.id);
+        string url = string.Format("/user/update_email/{0}/{1}/{2}", Uri.EscapeDataString(email), GameManager.Md5Sum(pw), GameManager.Instance.player.id);
         string addr = GameManager.wocUrl + url;
         Request(addr, success);
     }

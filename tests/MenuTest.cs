@@ -93,14 +93,14 @@ public class MenuTest : TestCase
 		Open("btSetting");
 		Play.Click("btSaveAcc");
 		Play.Click("email");
-		Play.Type("new@mail.test");
+		Play.Type("new#2@mail.test");
 		Play.Click("password");
 		Play.Type("secret2");
 		Play.Click("btSubmit");
 		Play.Wait(1);
 		Assert.True(Play.Shows("Your accout has been updated"));
-		Login("new@mail.test");
-		Assert.True(Play.Shows("Wrong password for new@mail.test."));
+		Login("new#2@mail.test");
+		Assert.True(Play.Shows("Wrong password for new#2@mail.test."));
 	}
 
 	[Test]
